@@ -1,0 +1,13 @@
+namespace SELROTEC.ACLibrary.Windows.Forms {
+    /// <summary>
+    /// 整数表示フォーマットの定義
+    /// </summary>
+    public enum SSSeisuuFormat
+    {
+        /// <summary>
+        /// The explicit values are part of the public contract and must stay stable.
+        /// </summary>
+        ZeroZume = 0,
+        Normal = 1
+    }
+}

@@ -105,6 +105,7 @@ namespace SELROTEC.ACLibrary.Text
                         }
                         else
                         {
+                            terminal = SSCSVItemTerminal.Seperator;
                             break;
                         }
                     }

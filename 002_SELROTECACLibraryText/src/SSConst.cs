@@ -12,6 +12,10 @@ namespace SELROTEC.ACLibrary.Text
         /// </summary>
         None,
         /// <summary>
+        /// 区切り文字
+        /// </summary>
+        Seperator,
+        /// <summary>
         /// 行終端
         /// </summary>
         EndOfLine,

@@ -37,7 +37,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 				selItem = ((SSWarekiComboBoxItem)this.SelectedItem).NengoInfo.StrID;
 
 			this.Items.Clear();
-			this.DisplayMember = (Mode == SSWarekiComboBoxNengoMode.LongText) ? "GouLong" : "GouShort";
+			this.DisplayMember = (Mode == SSWarekiComboBoxNengoMode.Long) ? "GouLong" : "GouShort";
 
 			if(SeiWaExchange)
 			{
@@ -210,7 +210,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			set 
 			{ 
 				_mode = value; 
-				if(_mode == SSWarekiComboBoxNengoMode.LongText) this.DisplayMember = "GouLong";
+				if(_mode == SSWarekiComboBoxNengoMode.Long) this.DisplayMember = "GouLong";
 				else this.DisplayMember = "GouShort";
 			}
 		}
@@ -251,16 +251,6 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			}
 		}
 	}
-	/// <summary>
-	/// SSWarekiComboBoxNengoMode については説明されていません。
-	/// </summary>
-	internal enum SSWarekiComboBoxNengoMode
-	{
-		LongText,
-		ShortText,
-	}
-
-
 	/// <summary>
 	/// SSWarekiComboBoxItem の概要の説明です。
 	/// </summary>

@@ -18,6 +18,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
         /// </summary>
         public enum RemarkKind
         {
+            None = -1,
             Text = 0,
             ImeMode ,
             DrawGridTopLeft,
@@ -26,6 +27,11 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 
 
         #region "外部にさらすオーバーロードメソッド"
+        public static void OutputOperationLog(string eventName, Control targetControl)
+        {
+            OutputOperationLog(eventName, targetControl, false);
+        }
+
         public static void OutputOperationLog(string eventName, Control targetControl, Boolean needFocusCheck)
         {
             if (CanLogOutput(targetControl, needFocusCheck))

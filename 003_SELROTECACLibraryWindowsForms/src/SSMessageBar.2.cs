@@ -18,6 +18,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
         None = 0,
         /// <summary>ハートの画像(ダイアログでいうINFORMATIONやQUESTION)を表示する</summary>
         Heart = 1,
+        /// <summary>ハートの画像(INFORMATION)を表示する。Heartと同じです</summary>
+        Information = Heart,
         /// <summary>スペードの画像(ダイアログでいうWARNINGやERROR)を表示する</summary>
         Spade = 2
     }

@@ -1,0 +1,24 @@
+/* Stand-in for the Windows API under Mono: shared types of the stub functions. */
+#ifndef WIN32STUB_H
+#define WIN32STUB_H
+#include <stdint.h>
+#include <stddef.h>
+
+typedef int32_t BOOL;
+typedef uint32_t DWORD;
+typedef void *HANDLE;
+typedef void *HWND;
+typedef intptr_t LPARAM;
+typedef uintptr_t WPARAM;
+typedef intptr_t LRESULT;
+typedef uint16_t WCHAR;
+
+#define EXPORT __attribute__((visibility("default")))
+#define ERROR_FILE_NOT_FOUND 2
+#define ERROR_MOD_NOT_FOUND 126
+#define ERROR_PROC_NOT_FOUND 127
+#define ERROR_CALL_NOT_IMPLEMENTED 120
+
+void stub_set_last_error(DWORD code);
+
+#endif

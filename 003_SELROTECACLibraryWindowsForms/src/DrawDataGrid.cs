@@ -35,7 +35,11 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         /// <summary>
         /// 読み取り専用設定を無視します。
         /// </summary>
-        IgnoreReadOnly = 2
+        IgnoreReadOnly = 2,
+        /// <summary>
+        /// チェックボックスを操作しません（Noneと同じ）。
+        /// </summary>
+        Never = None
     }
 
     /// <summary>
@@ -83,7 +87,9 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         /// <summary>小数点値</summary>
         DecimalTextBox = 11,
         /// <summary>チェックボックス</summary>
-        CheckBox = 12
+        CheckBox = 12,
+        /// <summary>ラベル（ReadOnlyと同じ）</summary>
+        Label = ReadOnly
     }
 	#endregion ENUM
 }

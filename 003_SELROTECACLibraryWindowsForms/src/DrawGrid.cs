@@ -44,7 +44,11 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         /// <summary>Ascending</summary>
         Ascending = 0,
         /// <summary>Descending</summary>
-        Descending = 1
+        Descending = 1,
+        /// <summary>昇順（Ascendingと同じ）</summary>
+        Up = Ascending,
+        /// <summary>降順（Descendingと同じ）</summary>
+        Down = Descending
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using SSWindowsConst = SELROTEC.ACLibrary.Windows.Forms.SSWindowsMessage;
 
 namespace SELROTEC.ACLibrary.Windows.Forms
 {

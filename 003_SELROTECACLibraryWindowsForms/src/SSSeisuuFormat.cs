@@ -8,6 +8,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         /// The explicit values are part of the public contract and must stay stable.
         /// </summary>
         ZeroZume = 0,
-        Normal = 1
+        Normal = 1,
+        /// <summary>0詰めしない（Normalと同じ）</summary>
+        None = Normal
     }
 }

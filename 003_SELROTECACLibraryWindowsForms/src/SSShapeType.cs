@@ -20,5 +20,6 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         TopTriangle, // top ▲
         LeftTriangle, // left ◀
         RightTriangle, // right ▶
-        BottomTriangle }; // bottom ▼
+        BottomTriangle, // bottom ▼
+        HLine = HorLine }; // - (HorLineと同じ)
 }

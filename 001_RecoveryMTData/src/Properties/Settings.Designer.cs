@@ -13,5 +13,23 @@ namespace RecoveryMTData.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1,14330")]
+        public string DataSource {
+            get {
+                return ((string)(this["DataSource"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("FXCTRL")]
+        public string CtrlDBName {
+            get {
+                return ((string)(this["CtrlDBName"]));
+            }
+        }
     }
 }

@@ -1,0 +1,51 @@
+namespace SELROTEC.ACSystem.ACCommon.BaseClass
+{
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// 業務画面(重ねて表示・並べて表示の対象となるフォーム)の継承元を提供します。
+    /// </summary>
+    /// <remarks>
+    /// <see cref="SSFormControl.WindowCascade"/>および<see cref="SSFormControl.WindowTile"/>は、
+    /// 本クラスを継承したフォームのみを配置する。
+    /// </remarks>
+    public class SSFormBaseFullSize : SSFormBase
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SSFormBaseFullSize"/> class.
+        /// </summary>
+        public SSFormBaseFullSize()
+        {
+            this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// Clean up any resources being used
+        /// </summary>
+        /// <param name="disposing">リソースが破棄される場合 true、破棄されない場合は false です。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Name = "SSFormBaseFullSize";
+            this.Text = "業務画面の継承元";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+/* Stand-in for imm32.dll under Mono: a Windows without an input method, so no window has an input context. */
+#include "win32stub.h"
+
+EXPORT HANDLE ImmGetContext(HWND hwnd) { (void)hwnd; return NULL; }
+EXPORT BOOL ImmReleaseContext(HWND hwnd, HANDLE himc) { (void)hwnd; (void)himc; return 0; }
+EXPORT BOOL ImmGetOpenStatus(HANDLE himc) { (void)himc; return 0; }
+/* IMM_ERROR_GENERAL: no context to read from. */
+EXPORT int ImmGetCompositionStringW(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return -2; }
+EXPORT int ImmGetCompositionStringA(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return -2; }

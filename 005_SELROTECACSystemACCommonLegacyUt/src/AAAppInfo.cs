@@ -7,6 +7,7 @@ using System.Security.Permissions;
 using SELROTEC.ACLibrary.Text;
 using SELROTEC.ACLibrary.Util;
 using System.Globalization;
+using System.Text;
 
 
 namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
@@ -531,7 +532,7 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
         if(SSDrive.IsFixed(drive)) {
           // Keeps only the drive prefix, for example "C:" from "C:\\", and the check name is
           // appended directly to it.
-          string drv = drive.Substring(0, 2);
+          string drv = drive.TrimEnd(Path.DirectorySeparatorChar);
           if (FileExists(drv + chkName))
           {
             chkName = drv + chkName;
@@ -641,17 +642,13 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
         return "";
       }
 
-      // One extra byte holds a terminating zero so a field filled to its full width still ends;
-      // conversion stops at the first zero byte.
-      IntPtr pBytes = Marshal.AllocHGlobal(source.Length +  1);
-      try {
-        Marshal.Copy(source, 0, pBytes, source.Length);
-        Marshal.WriteByte(pBytes, source.Length, 0);
-        return Marshal.PtrToStringAnsi(pBytes);
+      // A field filled to its full width ends at its last byte; conversion stops at the first
+      // zero byte. The fields hold Shift-JIS text.
+      int length = Array.IndexOf(source, (byte)0);
+      if (length < 0) {
+        length = source.Length;
       }
-      finally {
-        Marshal.FreeHGlobal(pBytes);
-      }
+      return Encoding.GetEncoding("shift-jis").GetString(source, 0, length);
     }
 
     /// <summary>

@@ -6,31 +6,141 @@ using Xunit;
 
 namespace SELROTEC.Tests.WindowsForms
 {
-    public class ControlsTest
+    /// <summary>Hosting helpers shared by the Windows Forms tests.</summary>
+    internal static class Host
     {
-        internal static void Show(Form f)
+        internal static Form Show(params Control[] controls)
         {
+            Form f = new Form();
             f.StartPosition = FormStartPosition.Manual;
             f.Location = new Point(0, 0);
+            f.Size = new Size(800, 600);
+            int top = 0;
+            foreach (Control c in controls)
+            {
+                c.Top = top;
+                top += c.Height + 4;
+                f.Controls.Add(c);
+            }
             f.Show();
+            Pump();
+            return f;
+        }
+
+        internal static void Pump()
+        {
             for (int i = 0; i < 5; i++) Application.DoEvents();
         }
 
-        [Fact]
-        public void BasicControls_ShowOnForm()
+        /// <summary>Runs action on the first open form of the given type once it is shown (a modal dialog).</summary>
+        internal static Timer OnDialog(string typeName, Action<Form> action)
         {
-            using (Form f = new Form())
+            Timer t = new Timer { Interval = 100 };
+            int ticks = 0;
+            t.Tick += delegate
             {
-                f.Controls.Add(new SSLabel { Text = "ラベル" });
-                f.Controls.Add(new SSPictureBox());
-                f.Controls.Add(new SSTextBox { Top = 30 });
-                f.Controls.Add(new SSMessageBar { Top = 60, Width = 300, Text = "メッセージ" });
-                f.Controls.Add(new SSFunctionBar { Top = 120 });
-                f.Controls.Add(new SSCheckBox { Top = 170 });
-                f.Controls.Add(new SSGroupBox { Top = 200 });
-                Show(f);
-                f.Refresh();
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (open.GetType().Name == typeName && open.Visible)
+                    {
+                        t.Stop();
+                        action(open);
+                        return;
+                    }
+                }
+                if (++ticks > 100) { t.Stop(); foreach (Form open in Application.OpenForms) if (open.Modal) open.Close(); }
+            };
+            t.Start();
+            return t;
+        }
+    }
+
+    public class TextInputTest
+    {
+        [Fact]
+        public void TextBox_ByteLimit_RejectsChangeThatGoesOver()
+        {
+            SSTextBox box = new SSTextBox { MaxDispLimit = 4 };
+            using (Form f = Host.Show(box))
+            {
+                box.Text = "aあ";
+                Assert.Equal("aあ", box.Text);
+                box.Text = "aあいb";
+                Assert.Equal("aあ", box.Text);
+                box.Text = "abcd";
+                Assert.Equal("abcd", box.Text);
             }
+        }
+
+        [Fact]
+        public void HankakuZenkakuKana_FilterAndConvert()
+        {
+            SSHankakuTextBox han = new SSHankakuTextBox();
+            SSZenkakuTextBox zen = new SSZenkakuTextBox();
+            SSKanaTextBox kana = new SSKanaTextBox();
+            using (Form f = Host.Show(han, zen, kana))
+            {
+                han.Text = "aあ1ｱ";
+                Assert.Equal("a1", han.Text);
+                han.KanaEnabled = true;
+                han.Text = "aあ1ｱ";
+                Assert.Equal("a1ｱ", han.Text);
+                zen.Text = "ab1";
+                Assert.Equal("ａｂ１", zen.Text);
+                kana.Text = "ｶﾞあ";
+                Assert.Equal("ｶﾞ", kana.Text);
+                kana.KanaMode = SSKatakana.Full;
+                kana.Text = "ｶｷき漢";
+                Assert.Equal("カキキ", kana.Text);
+            }
+        }
+
+        [Fact]
+        public void NumTextBox_FormatsValuesAndRejectsTooManyDigits()
+        {
+            SSNumTextBox num = new SSNumTextBox { MaxIntLength = 5, MaxDecLength = 2, ThousandsSeparator = true };
+            using (Form f = Host.Show(num))
+            {
+                num.SetValue(1234.5m);
+                Assert.Equal("1,234.5", num.Text);
+                Assert.Equal(1234.5m, num.DecimalValue());
+                num.DecFormat = SSSyousuuFormat.ZeroZume;
+                Assert.Equal("1,234.50", num.Text);
+                ((TextBox)num).Text = "123456";
+                Assert.Equal("1,234.50", num.Text);
+                ((TextBox)num).Text = "-98765";
+                Assert.Equal(-98765, num.IntValue());
+                num.NegativeValueEnable = false;
+                num.SetValue(-3);
+                Assert.Equal("3.00", num.Text);
+            }
+        }
+
+        [Fact]
+        public void NumberDocument_TypingPadsAndGroupsTheIntegerPart()
+        {
+            SSNumberDocument doc = new SSNumberDocument { MaxIntLength = 4, IntFormat = SSSeisuuFormat.ZeroZume };
+            Assert.Equal("0012", doc.TextChange("12"));
+            Assert.Equal("0123", doc.TextChange("00123"));
+            Assert.Equal("0123", doc.TextChange("12345"));
+            Assert.Equal("0000", doc.EditText("0"));
+            doc.ThousandsSeparator = true;
+            doc.ZeroToEmpty = true;
+            Assert.Equal("#,0000;-#,0000;''", doc.Format);
+            Assert.Equal("", doc.EditText("0"));
+            Assert.Equal("1,234", doc.TextChange("1234"));
+            Assert.Equal(1234, doc.LongValue("1,234"));
+            Assert.Equal(0, doc.LongValue("abc"));
+        }
+
+        [Fact]
+        public void PlainDocument_CutOverTruncatesInsteadOfRejecting()
+        {
+            SSPlainDocument doc = new SSPlainDocument { DispLimit = 5 };
+            Assert.Equal("abあ", doc.TextChange("abあい"));
+            doc.IsCutOver = false;
+            Assert.Equal("abあ", doc.TextChange("abあい"));
+            Assert.Equal("x", doc.TextChange("x"));
         }
     }
 }

@@ -32,23 +32,44 @@ namespace SELROTEC.Tests.WindowsForms
             for (int i = 0; i < 5; i++) Application.DoEvents();
         }
 
-        /// <summary>Runs action on the first open form of the given type once it is shown (a modal dialog).</summary>
+        /// <summary>Texts of unexpected modal windows (such as message boxes) closed by the guard.</summary>
+        internal static readonly System.Collections.Generic.List<string> Closed = new System.Collections.Generic.List<string>();
+
+        /// <summary>
+        /// Runs action on the first open form of the given type once it is shown (a modal dialog); any modal window
+        /// still open two seconds later is recorded in Closed and closed, so a test never hangs.
+        /// </summary>
         internal static Timer OnDialog(string typeName, Action<Form> action)
         {
             Timer t = new Timer { Interval = 100 };
             int ticks = 0;
+            bool done = false;
             t.Tick += delegate
             {
+                ticks++;
                 foreach (Form open in Application.OpenForms)
                 {
-                    if (open.GetType().Name == typeName && open.Visible)
+                    if (!done && open.GetType().Name == typeName && open.Visible)
                     {
-                        t.Stop();
+                        done = true;
+                        ticks = 0;
                         action(open);
                         return;
                     }
                 }
-                if (++ticks > 100) { t.Stop(); foreach (Form open in Application.OpenForms) if (open.Modal) open.Close(); }
+                if (ticks < 20) return;
+                t.Stop();
+                foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    if (open.Modal)
+                    {
+                        string text = open.Text;
+                        foreach (System.Reflection.FieldInfo fi in open.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+                            if (fi.FieldType == typeof(string)) text += "|" + fi.GetValue(open);
+                        Closed.Add(open.GetType().Name + ":" + text);
+                        open.Close();
+                    }
+                }
             };
             t.Start();
             return t;

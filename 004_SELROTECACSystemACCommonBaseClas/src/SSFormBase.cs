@@ -517,6 +517,9 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             if (this.DesignMode)
                 return;
 
+            // ログ収集中なら、最初の画面の前に確認ダイアログを表示する
+            SSLogCollectConfirmStarter.ShowIfNeeded();
+
             // フォームを管理リストに追加
             SSFormControl.FormControl.FormList.Add(this);
 

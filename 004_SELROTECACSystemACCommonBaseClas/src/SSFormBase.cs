@@ -1081,17 +1081,30 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             static PropertyInfo propertiesInfo;
             static FieldInfo propFontInfo;
             static MethodInfo getObjectInfo;
+            // Mono の Control は割り当てられたフォントをフィールド font に保持する
+            static FieldInfo fontInfo;
 
             public static Font GetFont(Control c)
             {
-                if (propertiesInfo == null)
+                if (propertiesInfo == null && fontInfo == null)
                 {
                     Type controlType = typeof(Control);
                     propertiesInfo = controlType.GetProperty("Properties", BindingFlags.NonPublic | BindingFlags.Instance);
                     propFontInfo = controlType.GetField("PropFont", BindingFlags.NonPublic | BindingFlags.Static);
 
-                    Type propertiesType = propertiesInfo.PropertyType;
-                    getObjectInfo = propertiesType.GetMethod("GetObject", new Type[] { typeof(int) });
+                    if (propertiesInfo == null)
+                    {
+                        fontInfo = controlType.GetField("font", BindingFlags.NonPublic | BindingFlags.Instance);
+                    }
+                    else
+                    {
+                        Type propertiesType = propertiesInfo.PropertyType;
+                        getObjectInfo = propertiesType.GetMethod("GetObject", new Type[] { typeof(int) });
+                    }
+                }
+                if (fontInfo != null)
+                {
+                    return fontInfo.GetValue(c) as Font;
                 }
                 object properties = propertiesInfo.GetValue(c, null);
                 object propFont = propFontInfo.GetValue(c);
@@ -1119,10 +1132,11 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
                 if (_layoutSuspendFieldInfo == null)
                 {
                     Type controlType = typeof(Control);
-                    _layoutSuspendFieldInfo = controlType.GetField("layoutSuspendCount", BindingFlags.NonPublic | BindingFlags.Instance);
+                    _layoutSuspendFieldInfo = controlType.GetField("layoutSuspendCount", BindingFlags.NonPublic | BindingFlags.Instance)
+                        ?? controlType.GetField("layout_suspended", BindingFlags.NonPublic | BindingFlags.Instance); // Mono(int)
                 }
 
-                return (byte)_layoutSuspendFieldInfo.GetValue(c);
+                return Convert.ToByte(_layoutSuspendFieldInfo.GetValue(c));
             }
         }
 

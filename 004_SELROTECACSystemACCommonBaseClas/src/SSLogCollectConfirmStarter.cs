@@ -51,7 +51,7 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             _dialog.ShowDialog();
 
             string remarks = string.Format("処理目的:{0} 担当者:{1} 備考:{2}", _dialog.Purpose, _dialog.Operator, _dialog.Remarks);
-            InternalLogCollector.OutputOperationLog(EventName, _dialog.Name, _dialog.Text, _dialog.GetType().FullName, InternalLogCollector.SystemName, remarks);
+            InternalLogCollector.OutputOperationLog(EventName, _dialog.Name, _dialog.Text, _dialog.GetType().Name, _dialog.Name, remarks);
         }
 
         /// <summary>

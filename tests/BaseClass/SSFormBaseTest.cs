@@ -1,0 +1,144 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using SELROTEC.ACSystem.ACCommon.BaseClass;
+using Xunit;
+
+namespace SELROTEC.Tests.BaseClass
+{
+    /// <summary>基底フォームの表示から閉じるまでの流れ</summary>
+    public class SSFormBaseTest
+    {
+        private sealed class OkDialog : SSFormBaseDialog
+        {
+            public OkDialog()
+            {
+                Name = "OkDialog";
+                Button ok = new Button { Name = "ok", Text = "OK", DialogResult = DialogResult.OK };
+                Controls.Add(ok);
+                AcceptButton = ok;
+            }
+        }
+
+        private sealed class WorkForm : SSFormBase
+        {
+            public int LoadCount;
+            public int ClosedCount;
+            public bool? SystemCloseSeen;
+            public readonly TextBox Input = new TextBox();
+
+            public WorkForm()
+            {
+                Controls.Add(Input);
+                Load += delegate { LoadCount++; };
+                FormClosed += delegate { ClosedCount++; };
+                FormClosing += delegate { SystemCloseSeen = SystemCommandClosing; };
+            }
+
+            public void SendSystemClose()
+            {
+                Message m = Message.Create(Handle, 0x0112, new IntPtr(0xF060), IntPtr.Zero);
+                WndProc(ref m);
+            }
+
+            // Windows の DefWindowProc と同じく、[×](SC_CLOSE)をその場で Close にする(Mono は後から WM_CLOSE を送る)
+            protected override void DefWndProc(ref Message m)
+            {
+                if (m.Msg == 0x0112 && m.WParam.ToInt32() == 0xF060)
+                    Close();
+                else
+                    base.DefWndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void ShowDialogOfDerivedDialogReturnsButtonResultAndLeavesFormList()
+        {
+            using (OkDialog dialog = new OkDialog())
+            {
+                bool listedWhileShown = false;
+                FormDriver.WhenShown("OkDialog", d =>
+                {
+                    listedWhileShown = SSFormControl.FormControl.FormList.Contains(d);
+                    FormDriver.Find<Button>(d, "ok").PerformClick();
+                });
+
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                Assert.True(listedWhileShown);
+                Assert.DoesNotContain(dialog, SSFormControl.FormControl.FormList.ToArray());
+            }
+        }
+
+        [Fact]
+        public void KeepAliveFormIsHiddenOnCloseAndLoadedAgainOnShowUntilCloseForce()
+        {
+            using (WorkForm form = new WorkForm { KeepAlive = true })
+            {
+                form.Show();
+                FormDriver.Pump();
+                form.Close();
+                FormDriver.Pump();
+
+                Assert.False(form.IsDisposed);
+                Assert.False(form.Visible);
+                Assert.Equal(1, form.ClosedCount);
+                Assert.DoesNotContain(form, SSFormControl.FormControl.FormList.ToArray());
+
+                form.Show();
+                FormDriver.Pump();
+                Assert.True(form.Visible);
+                Assert.Equal(2, form.LoadCount);
+                Assert.Contains(form, SSFormControl.FormControl.FormList.ToArray());
+
+                form.CloseForce();
+                FormDriver.Pump();
+                Assert.True(form.IsDisposed);
+                Assert.Equal(2, form.ClosedCount);
+            }
+        }
+
+        [Theory]
+        [InlineData(false, true)]
+        [InlineData(true, false)]
+        public void FailedValidationBlocksCloseOnlyWithValidateOnClose(bool validateOnClose, bool closed)
+        {
+            using (WorkForm form = new WorkForm { ValidateOnClose = validateOnClose })
+            {
+                Button other = new Button();
+                form.Controls.Add(other);
+                form.Input.Validating += (s, e) => e.Cancel = true;
+                form.Show();
+                FormDriver.Pump();
+                form.Input.Focus();
+                FormDriver.Pump();
+
+                form.Close();
+                FormDriver.Pump();
+
+                Assert.Equal(closed, form.IsDisposed);
+                if (!form.IsDisposed)
+                    form.CloseForce();
+            }
+        }
+
+        [Fact]
+        public void SystemCommandClosingTellsTheCloseBoxFromCodeClose()
+        {
+            using (WorkForm byBox = new WorkForm())
+            using (WorkForm byCode = new WorkForm())
+            {
+                byBox.Show();
+                byCode.Show();
+                FormDriver.Pump();
+
+                byBox.SendSystemClose();
+                byCode.Close();
+                FormDriver.Pump();
+
+                Assert.True(byBox.SystemCloseSeen);
+                Assert.False(byCode.SystemCloseSeen);
+                Assert.False(byBox.SystemCommandClosing);
+            }
+        }
+    }
+}

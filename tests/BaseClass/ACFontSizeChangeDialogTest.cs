@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SELROTEC.ACSystem.ACCommon.BaseClass;
+using Xunit;
+
+namespace SELROTEC.Tests.BaseClass
+{
+    /// <summary>文字サイズ・太字・最大化の設定ダイアログと、開いている画面への反映</summary>
+    public class ACFontSizeChangeDialogTest
+    {
+        private static readonly SSFormControl Control = SSFormControl.FormControl;
+
+        private sealed class WorkForm : SSFormBase
+        {
+            public readonly Label Assigned = new Label { Name = "assigned", Font = new Font("ＭＳ ゴシック", 12F) };
+            public readonly Label Inherited = new Label { Name = "inherited", Top = 40 };
+
+            public WorkForm()
+            {
+                Controls.Add(Assigned);
+                Controls.Add(Inherited);
+            }
+        }
+
+        /// <summary>ダイアログで button を選んで OK し、結果を返す。設定は最後に標準へ戻す</summary>
+        private static void ChooseInDialog(string radioName, string closeButton, Action<WorkForm, DialogResult> check)
+        {
+            WorkForm form = new WorkForm();
+            try
+            {
+                form.Show();
+                FormDriver.Pump();
+                bool enabled = false;
+                FormDriver.WhenShown("ACFontSizeChangeDialog", d =>
+                {
+                    RadioButton radio = FormDriver.Find<RadioButton>(d, radioName);
+                    enabled = radio.Enabled && radio.Visible;
+                    radio.PerformClick();
+                    FormDriver.Find<Button>(d, closeButton).PerformClick();
+                });
+
+                DialogResult result = Control.ShowFontSizeChangeDialog(form);
+                Assert.True(enabled, radioName + " is not offered");
+                check(form, result);
+            }
+            finally
+            {
+                form.Close();
+                Control.UseBoldStyle = false;
+                Control.FontStyleBoldSupported = false;
+                Control.FontSizeSmallSupported = false;
+                Control.IsMaximizeWindow = false;
+                Control.ApplicationFontSizeType = SSFormControl.ApplicationFontSizes.Normal;
+            }
+        }
+
+        // 「大」「特大」は画面の大きさで選べなくなるため、「小」を選ぶ(FontSizeSmallSupported で表示される)
+        [Fact]
+        public void ChosenSmallSizeIsSavedAndAppliedToOpenForms()
+        {
+            Control.FontSizeSmallSupported = true;
+            ChooseInDialog("fontSmallRadioButton", "okButton", (form, result) =>
+            {
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(SSFormControl.ApplicationFontSizes.Small, Control.ApplicationFontSizeType);
+                Assert.Equal(10F, form.Font.Size);
+                Assert.Equal(10F, form.Assigned.Font.Size);
+                Assert.Equal(10F, form.Inherited.Font.Size);
+            });
+        }
+
+        [Fact]
+        public void CancelKeepsTheCurrentSettings()
+        {
+            Control.FontSizeSmallSupported = true;
+            ChooseInDialog("fontSmallRadioButton", "cancelButton", (form, result) =>
+            {
+                Assert.Equal(DialogResult.Cancel, result);
+                Assert.Equal(SSFormControl.ApplicationFontSizes.Normal, Control.ApplicationFontSizeType);
+                Assert.Equal(12F, form.Font.Size);
+            });
+        }
+
+        [Fact]
+        public void MaximiseChoiceFillsTheWorkingAreaWithOpenForms()
+        {
+            ChooseInDialog("windowMaximizeRadioButton", "okButton", (form, result) =>
+            {
+                Assert.True(Control.IsMaximizeWindow);
+                Assert.Equal(Screen.GetWorkingArea(form), form.Bounds);
+            });
+        }
+
+        [Fact]
+        public void BoldChoiceTurnsAssignedFontsBoldWhenBoldIsSupported()
+        {
+            Control.FontStyleBoldSupported = true;
+            ChooseInDialog("fontBoldRadioButton", "okButton", (form, result) =>
+            {
+                Assert.True(Control.UseBoldStyle);
+                Assert.True(form.IsBoldStyle);
+                Assert.True(form.Assigned.Font.Bold);
+                Assert.Equal(12F, form.Assigned.Font.Size);
+            });
+        }
+    }
+}

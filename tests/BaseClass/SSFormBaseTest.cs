@@ -116,8 +116,9 @@ namespace SELROTEC.Tests.BaseClass
                 FormDriver.Pump();
 
                 Assert.Equal(closed, form.IsDisposed);
+                form.ValidateOnClose = false;
                 if (!form.IsDisposed)
-                    form.CloseForce();
+                    form.Close();
             }
         }
 

@@ -42,6 +42,7 @@ namespace SELROTEC.Tests.BaseClass
         public void CascadeStepsOnlyFullSizeFormsFromTheWorkingAreaCorner()
         {
             SSFormBase dialog = new SSFormBaseDialog { StartPosition = FormStartPosition.Manual, Location = new Point(700, 600) };
+            int before = Control.VisibleFormCount;
             WithWorkForms(3, forms =>
             {
                 Control.WindowCascade();
@@ -52,7 +53,7 @@ namespace SELROTEC.Tests.BaseClass
                 for (int i = 0; i < forms.Count; i++)
                     Assert.Equal(new Point(area.Left + i * 22, area.Top + i * down), forms[i].Location);
                 Assert.Equal(new Point(700, 600), dialog.Location);
-                Assert.Equal(4, Control.VisibleFormCount);
+                Assert.Equal(before + 4, Control.VisibleFormCount);
                 Assert.Equal(3, Control.VisibleFullSizeFormCount);
             }, dialog);
         }

@@ -141,5 +141,28 @@ namespace SELROTEC.Tests.BaseClass
                 Assert.False(byBox.SystemCommandClosing);
             }
         }
+
+        [Fact]
+        public void MaximisedDialogOpensAtTheTopLeftOfItsOwnersScreen()
+        {
+            using (WorkForm owner = new WorkForm { StartPosition = FormStartPosition.Manual, Location = new System.Drawing.Point(300, 200) })
+            using (OkDialog dialog = new OkDialog { WindowState = FormWindowState.Maximized })
+            {
+                owner.Show();
+                FormDriver.Pump();
+                System.Drawing.Point location = System.Drawing.Point.Empty;
+                FormDriver.WhenShown("OkDialog", d =>
+                {
+                    location = d.Location;
+                    FormDriver.Find<Button>(d, "ok").PerformClick();
+                });
+
+                dialog.ShowDialog(owner);
+
+                Assert.Equal(FormStartPosition.Manual, dialog.StartPosition);
+                Assert.Equal(Screen.FromControl(owner).WorkingArea.Location, location);
+                owner.Close();
+            }
+        }
     }
 }

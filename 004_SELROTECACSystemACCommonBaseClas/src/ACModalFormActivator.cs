@@ -8,8 +8,9 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
     /// モーダル表示中のフォームを前面に保つ
     /// </summary>
     /// <remarks>
-    /// 登録されたフォームのいずれかがアクティブになった時、モーダル表示中の別のフォームがあれば
-    /// そのフォーム(最も新しく登録されたもの)をアクティブにする。
+    /// 登録されたフォームのいずれかがアクティブになった時、それより後に登録されたフォームで
+    /// モーダル表示中のものがあれば、そのフォーム(最も新しく登録されたもの)をアクティブにする。
+    /// モーダル表示中に開かれたモードレスのフォームは、そのまま操作できる。
     /// タスクバー等から背後のフォームを選択しても、モーダルフォームが隠れないようにするため。
     /// </remarks>
     internal static class ACModalFormActivator
@@ -80,17 +81,19 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
         }
 
         /// <summary>
-        /// 指定フォームと同じスレッドで、モーダル表示中の最も新しいフォームを取得する
+        /// 指定フォームより後に登録されたフォームのうち、同じスレッドでモーダル表示中の最も新しいものを取得する
         /// </summary>
         private static Form GetModalForm(Form activated)
         {
             Form[] forms;
+            int activatedIndex;
             lock (_syncRoot)
             {
                 forms = _forms.ToArray();
+                activatedIndex = _forms.IndexOf(activated);
             }
 
-            for (int i = forms.Length - 1; i >= 0; i--)
+            for (int i = forms.Length - 1; i > activatedIndex; i--)
             {
                 Form form = forms[i];
                 if (form.IsDisposed || form.Disposing || !form.IsHandleCreated)

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using RecoveryMTData.MainDataSetTableAdapters;
-using System.Transactions;
 
 namespace RecoveryMTData
 {
@@ -184,13 +183,10 @@ namespace RecoveryMTData
       try
       {
         //トランザクション
-        TransactionOptions tranOpt = new TransactionOptions();
-        tranOpt.IsolationLevel = IsolationLevel.ReadCommitted;
-        using (
-          TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, tranOpt))
         {
-          // The connection is opened inside the scope so that it enlists in the ambient
-          // transaction; all the deletes commit together only when Complete is reached.
+          // All the commands run in one local transaction of the connection; the deletes commit
+          // together only when Commit is reached, and closing without Commit rolls them back.
+          // (A TransactionScope around SqlClient fails on every commit and rollback under Mono.)
           SqlConnection connection = new SqlConnection();
           connection.ConnectionString = connectionString;
           SqlCommand existsSystemTableCommand = new SqlCommand("SELECT COUNT(*) FROM sys.tables WHERE name = 'F_C_MT'", connection);
@@ -198,6 +194,10 @@ namespace RecoveryMTData
           SqlCommand useBankCommand = new SqlCommand("SELECT IS_USEBANK FROM F_C_MT", connection);
           
           connection.Open();
+          SqlTransaction transaction = connection.BeginTransaction(System.Data.IsolationLevel.ReadCommitted);
+          existsSystemTableCommand.Transaction = transaction;
+          canUseMTCommand.Transaction = transaction;
+          useBankCommand.Transaction = transaction;
           try
           {
             //復旧できなかったリスト
@@ -238,11 +238,11 @@ namespace RecoveryMTData
             foreach (List<long> transactionList in transactionListAll)
             {
               SqlCommand deleteCommand1 = CreateSqlCommand(
-                BaseDeleteCommand1, transactionList, connection);
+                BaseDeleteCommand1, transactionList, connection, transaction);
               SqlCommand deleteCommand2 = CreateSqlCommand(
-                BaseDeleteCommand2, transactionList, connection);
+                BaseDeleteCommand2, transactionList, connection, transaction);
               SqlCommand selectCommand = CreateSqlCommand(
-                BaseSelectCommand, transactionList, connection);
+                BaseSelectCommand, transactionList, connection, transaction);
 
               deleteCommand1.ExecuteNonQuery();
               deleteCommand2.ExecuteNonQuery();
@@ -272,7 +272,7 @@ namespace RecoveryMTData
               RecoveryResult.Success;
             // This is reached only when no exception was thrown; a Fail caused by leftover rows
             // still commits whatever was deleted.
-            scope.Complete();
+            transaction.Commit();
             return new RecoveryCompanyDataReturnData
             {
               Result = resultValue,
@@ -299,11 +299,11 @@ namespace RecoveryMTData
     }
 
     //1000件切り出して実行して処理を速くするめそうど
-    private SqlCommand CreateSqlCommand(string baseCommandText, List<long> transactionList, SqlConnection con)
+    private SqlCommand CreateSqlCommand(string baseCommandText, List<long> transactionList, SqlConnection con, SqlTransaction transaction)
     {
       // Places the IN list into the {0} slot of the template; each id becomes a BigInt parameter
       // @0..@n-1, so the ids are never written into the SQL text.
-      SqlCommand command = new SqlCommand(string.Format(baseCommandText, CreateWhereINQuery(transactionList.Count, "T.SEQ_MTTRANSACTION")), con);
+      SqlCommand command = new SqlCommand(string.Format(baseCommandText, CreateWhereINQuery(transactionList.Count, "T.SEQ_MTTRANSACTION")), con, transaction);
       for (int i = 0; i < transactionList.Count; i++)
       {
         SqlParameter param = new SqlParameter(string.Format("@{0}", i), System.Data.SqlDbType.BigInt);

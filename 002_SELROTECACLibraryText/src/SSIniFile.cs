@@ -104,6 +104,7 @@ namespace SELROTEC.ACLibrary.Util
         /// </summary>
         /// <remarks>
         /// ファイルやセクションがない場合は作成し、エントリーがある場合はその値を置き換えます。
+        /// 新しいエントリーはセクションの最後に追加します。
         /// </remarks>
         /// <param name="section">セクション名</param>
         /// <param name="entry">エントリー名</param>
@@ -140,7 +141,8 @@ namespace SELROTEC.ACLibrary.Util
                 string oldValue;
                 if (TryGetEntry(lines[i], out key, out oldValue) && IsSame(key, entry))
                 {
-                    lines[i] = newLine;
+                    // 既存のエントリーは名前の綴りを残して値だけを置き換える
+                    lines[i] = key + "=" + value;
                     WriteLines(path, lines);
                     return;
                 }

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace SELROTEC.Tests.ACWindowsForms
+{
+    /// <summary>
+    /// Opens a modal dialog and acts on it once it is shown; a guard closes it after ten seconds.
+    /// </summary>
+    internal static class ModalDriver
+    {
+        public static T Run<T>(Func<T> showModal, string formTypeName, Action<Form> onShown)
+        {
+            bool acted = false;
+            int ticks = 0;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    ticks++;
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == formTypeName && x.Visible);
+                    if (f != null && !acted)
+                    {
+                        acted = true;
+                        onShown(f);
+                    }
+                    else if (ticks > 200 && f != null)
+                    {
+                        f.Close();
+                    }
+                };
+                timer.Start();
+                T result = showModal();
+                timer.Stop();
+                Xunit.Assert.True(acted, formTypeName + " was not shown");
+                return result;
+            }
+        }
+
+        public static IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T child in All<T>(c)) yield return child;
+            }
+        }
+
+        /// <summary>Raises KeyDown on the control as a key press would.</summary>
+        public static void PressKey(Control c, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(c, new object[] { new KeyEventArgs(key) });
+        }
+    }
+}

@@ -6,13 +6,15 @@ using System.Windows.Forms;
 namespace SELROTEC.Tests.ACWindowsForms
 {
     /// <summary>
-    /// Opens a modal dialog and acts on it once it is shown; a guard closes it after ten seconds.
+    /// Opens a modal dialog and acts once on each window of the given type that it shows; a guard
+    /// closes a window left open after ten seconds.
     /// </summary>
     internal static class ModalDriver
     {
         public static T Run<T>(Func<T> showModal, string formTypeName, Action<Form> onShown)
         {
             bool acted = false;
+            Form actedOn = null;
             int ticks = 0;
             using (var timer = new Timer { Interval = 50 })
             {
@@ -20,9 +22,10 @@ namespace SELROTEC.Tests.ACWindowsForms
                 {
                     ticks++;
                     Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == formTypeName && x.Visible);
-                    if (f != null && !acted)
+                    if (f != null && f != actedOn)
                     {
                         acted = true;
+                        actedOn = f;
                         onShown(f);
                     }
                     else if (ticks > 200 && f != null)

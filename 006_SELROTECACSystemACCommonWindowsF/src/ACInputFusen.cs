@@ -292,6 +292,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
                     return;
                 }
                 this._enabledDeleteButton = value;
+                this.OnEnabledDeleteButtonChanged(EventArgs.Empty);
             }
         }
 

@@ -123,7 +123,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 		[DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "ExtractIconExW", ExactSpelling = true)]
 		public static extern uint ExtractIconEx(string lpszFile, int nIconIndex, out IntPtr phiconLarge, out IntPtr phiconSmall, uint nIcons);
 
-		[DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "SHGetFileInfoW", ExactSpelling = true)]
+		[DllImport("shell32.dll", CharSet = CharSet.Auto)]
 		public static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags);
 
 		[DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "FindExecutableW", ExactSpelling = true)]
@@ -138,7 +138,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 		/// <summary>
 		/// SHGetFileInfo で取得するファイル情報です。
 		/// </summary>
-		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		public struct SHFILEINFO
 		{
 			public IntPtr hIcon;

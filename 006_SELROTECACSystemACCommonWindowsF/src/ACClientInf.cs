@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using SELROTEC.ACLibrary.Util;
+using SELROTEC.ACSystem.ACCommon.LegacyUtil;
 
 namespace SELROTEC.ACSystem.ACCommon.Util
 {
@@ -90,12 +91,16 @@ namespace SELROTEC.ACSystem.ACCommon.Util
         /// <summary>
         /// 関与先情報を読み込みます。CLIENT3.INF があればそれを、無ければ CLIENT2.INF を読みます。
         /// </summary>
-        /// <param name="infDir">関与先情報ファイルのあるディレクトリ</param>
+        /// <param name="infDir">関与先情報ファイルのあるディレクトリ。空の場合はデータフォルダー。</param>
         /// <param name="kanyoCode">料金システムの配列で読み込む関与先コード。一件だけのファイルでは空文字列。</param>
         /// <returns>関与先情報</returns>
         /// <exception cref="ACClientInfException">ファイルまたは関与先が無い場合</exception>
         public static ACClientInf Read(string infDir, string kanyoCode)
         {
+            if (string.IsNullOrEmpty(infDir))
+            {
+                infDir = SSCommonFolder.DataFolder;
+            }
             string fileName = Path.Combine(infDir, "CLIENT3.INF");
             if (!File.Exists(fileName))
             {

@@ -129,6 +129,9 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 		[DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "FindExecutableW", ExactSpelling = true)]
 		public static extern int FindExecutable(string lpFile, string lpDirectory, StringBuilder lpResult);
 
+		[DllImport("shell32.dll", CharSet = CharSet.Unicode, EntryPoint = "ShellExecuteW", ExactSpelling = true)]
+		public static extern IntPtr ShellExecute(IntPtr hwnd, string lpOperation, string lpFile, string lpParameters, string lpDirectory, int nShowCmd);
+
 		/// <summary>アイコンを取得します。</summary>
 		public const uint SHGFI_ICON = 0x000000100;
 

@@ -4,6 +4,6 @@
 EXPORT HANDLE ImmGetContext(HWND hwnd) { (void)hwnd; return NULL; }
 EXPORT BOOL ImmReleaseContext(HWND hwnd, HANDLE himc) { (void)hwnd; (void)himc; return 0; }
 EXPORT BOOL ImmGetOpenStatus(HANDLE himc) { (void)himc; return 0; }
-/* IMM_ERROR_GENERAL: no context to read from. */
-EXPORT int ImmGetCompositionStringW(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return -2; }
-EXPORT int ImmGetCompositionStringA(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return -2; }
+/* 0 bytes: without an input context there is no composition string (as IMM32 answers for a NULL context). */
+EXPORT int ImmGetCompositionStringW(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return 0; }
+EXPORT int ImmGetCompositionStringA(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return 0; }

@@ -172,7 +172,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 				return;
 			}
 
-			ACClientInf kanyoInf = this.GetSelectedClientInf(kanyoCodeTextBox.Text);
+			ACClientInf kanyoInf = this.GetSelectedClientInf(kanyoCodeTextBox.IntValue().ToString("000"));
 			kanyoNameTextBox.Text = kanyoInf.KanyoName;
 		}
 

@@ -46,6 +46,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms  {
         /// <param name="context">転送元または転送先についてのコンテキスト情報を含んでいる StreamingContext。</param>
         protected ACSelrotecNetException(SerializationInfo info, StreamingContext context)
             : base(info, context) {
+            ErrorCode = info.GetInt32("ErrorCode");
         }
 
         /// <summary>

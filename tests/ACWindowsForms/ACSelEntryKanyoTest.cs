@@ -72,10 +72,16 @@ namespace SELROTEC.Tests.ACWindowsForms
             using (Form parent = new Form())
             {
                 parent.Show();
+                string[] listed = null;
+                string typedName = null, pickedName = null;
                 CompleteSelEntryKanyoEventArgs done = ModalDriver.Run(
                     () => Run(parent, ACClientInfType.New, new[] { "KYUYO" }, _ordinstDir), "ACSelEntryKanyoInputForm", input =>
                     {
-                        string[] listed = null;
+                        Control code = input.Controls.Find("kanyoCodeTextBox", true).Single();
+                        Control name = input.Controls.Find("kanyoNameTextBox", true).Single();
+                        code.Text = "1";
+                        input.ValidateChildren();
+                        typedName = name.Text;
                         ModalDriver.Run(() =>
                         {
                             ((Button)input.Controls.Find("showListButton", true).Single()).PerformClick();
@@ -87,11 +93,13 @@ namespace SELROTEC.Tests.ACWindowsForms
                             view.Items[1].Selected = true;
                             ModalDriver.All<Button>(list).Single(b => b.Text == "OK").PerformClick();
                         });
-                        Assert.Equal(new[] { "一番商事", "二番工業" }, listed);
-                        Assert.Equal("二番工業", input.Controls.Find("kanyoNameTextBox", true).Single().Text);
+                        pickedName = name.Text;
                         ((Button)input.Controls.Find("okButton", true).Single()).PerformClick();
                     });
 
+                Assert.Equal("一番商事", typedName);
+                Assert.Equal(new[] { "一番商事", "二番工業" }, listed);
+                Assert.Equal("二番工業", pickedName);
                 Assert.NotNull(done);
                 Assert.Null(done.Error);
                 Assert.False(done.IsCanceled);

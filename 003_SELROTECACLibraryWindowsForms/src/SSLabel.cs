@@ -314,14 +314,14 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                         // A disabled label is drawn in ControlDark.
                         if (this.Enabled)
                         {
-                            using (Brush brush = new SolidBrush(e.Graphics.GetNearestColor(ForeColor)))
+                            using (Brush brush = new SolidBrush(ForeColor))
                             {
                                 e.Graphics.DrawString(Text, Font, brush, ClientRectangle, stringFormat);
                             }
                         }
                         else
                         {
-                            using (Brush brush2 = new SolidBrush(e.Graphics.GetNearestColor(SystemColors.ControlDark)))
+                            using (Brush brush2 = new SolidBrush(SystemColors.ControlDark))
                             {
                                 e.Graphics.DrawString(Text, Font, brush2, ClientRectangle, stringFormat);
                             }

@@ -161,6 +161,22 @@ namespace SELROTEC.Tests.WindowsForms
         }
 
         [Fact]
+        public void SSLabel_DrawsItsText()
+        {
+            SSLabel label = new SSLabel { Text = "ラベル", AutoSize = false, Size = new Size(120, 30), BackColor = Color.White, ForeColor = Color.Black };
+            using (Form f = Host.Show(label))
+            using (Bitmap bitmap = new Bitmap(label.Width, label.Height))
+            {
+                label.DrawToBitmap(bitmap, new Rectangle(Point.Empty, label.Size));
+                int ink = 0;
+                for (int x = 0; x < bitmap.Width; x++)
+                    for (int y = 0; y < bitmap.Height; y++)
+                        if (bitmap.GetPixel(x, y).R < 128) ink++;
+                Assert.True(ink > 20);
+            }
+        }
+
+        [Fact]
         public void ThinWrappers_HostOnAForm()
         {
             Control[] controls = {

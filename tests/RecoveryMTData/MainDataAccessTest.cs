@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Linq;
 using global::RecoveryMTData;
 using Xunit;
@@ -38,18 +37,7 @@ namespace SELROTEC.Tests.RecoveryMTData
         [Fact]
         public void GetCompanyDataList_WithoutTheControlDatabase_IsEmpty()
         {
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly
-                .GetType("RecoveryMTData.Properties.Settings").GetProperty("Default").GetValue(null);
-            string ctrlDBName = (string)settings["CtrlDBName"];
-            settings["CtrlDBName"] = "NOCTRLDB";
-            try
-            {
-                Assert.Empty(CompanyDataList.GetCompanyDataList());
-            }
-            finally
-            {
-                settings["CtrlDBName"] = ctrlDBName;
-            }
+            SampleDatabase.WithoutControlDatabase(() => Assert.Empty(CompanyDataList.GetCompanyDataList()));
         }
 
         [Fact]

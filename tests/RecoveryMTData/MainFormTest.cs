@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -118,18 +117,7 @@ namespace SELROTEC.Tests.RecoveryMTData
         [Fact]
         public void RunButton_WithoutTheControlDatabase_SaysThereIsNothingToDo()
         {
-            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(MainForm).Assembly
-                .GetType("RecoveryMTData.Properties.Settings").GetProperty("Default").GetValue(null);
-            string ctrlDBName = (string)settings["CtrlDBName"];
-            settings["CtrlDBName"] = "NOCTRLDB";
-            try
-            {
-                Assert.Equal("対象となるデータが存在しません。", Click("復旧処理実行").Single().Message);
-            }
-            finally
-            {
-                settings["CtrlDBName"] = ctrlDBName;
-            }
+            SampleDatabase.WithoutControlDatabase(() => Assert.Equal("対象となるデータが存在しません。", Click("復旧処理実行").Single().Message));
         }
 
         [Fact]

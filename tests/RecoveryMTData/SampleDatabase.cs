@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
@@ -21,6 +22,23 @@ namespace SELROTEC.Tests.RecoveryMTData
                 process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 Assert.Equal(0, process.ExitCode);
+            }
+        }
+
+        /// <summary>Runs action while the program's control database setting names one that does not exist.</summary>
+        public static void WithoutControlDatabase(Action action)
+        {
+            ApplicationSettingsBase settings = (ApplicationSettingsBase)typeof(global::RecoveryMTData.MainForm).Assembly
+                .GetType("RecoveryMTData.Properties.Settings").GetProperty("Default").GetValue(null);
+            string ctrlDBName = (string)settings["CtrlDBName"];
+            settings["CtrlDBName"] = "NOCTRLDB";
+            try
+            {
+                action();
+            }
+            finally
+            {
+                settings["CtrlDBName"] = ctrlDBName;
             }
         }
 

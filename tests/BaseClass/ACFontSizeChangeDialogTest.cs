@@ -32,15 +32,15 @@ namespace SELROTEC.Tests.BaseClass
                 form.Show();
                 FormDriver.Pump();
                 bool enabled = false;
-                FormDriver.WhenShown("ACFontSizeChangeDialog", d =>
+                DialogResult result;
+                using (FormDriver.WhenShown("ACFontSizeChangeDialog", d =>
                 {
                     RadioButton radio = FormDriver.Find<RadioButton>(d, radioName);
                     enabled = radio.Enabled && radio.Visible;
                     radio.PerformClick();
                     FormDriver.Find<Button>(d, closeButton).PerformClick();
-                });
-
-                DialogResult result = Control.ShowFontSizeChangeDialog(form);
+                }))
+                    result = Control.ShowFontSizeChangeDialog(form);
                 Assert.True(enabled, radioName + " is not offered");
                 check(form, result);
             }

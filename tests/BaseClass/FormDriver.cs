@@ -7,9 +7,10 @@ namespace SELROTEC.Tests.BaseClass
     internal static class FormDriver
     {
         /// <summary>
-        /// 条件に合う可視の画面が現れたら action を実行する。5秒で見つからなければモーダル画面を全て閉じる。
+        /// 条件に合う可視の画面が現れたら action を実行する。5秒で見つからなければ条件に合うモーダル画面だけを閉じる。
+        /// 待つのは破棄されるまで:操作する処理を using で囲む。
         /// </summary>
-        public static void WhenShown(Func<Form, bool> match, Action<Form> action)
+        public static IDisposable WhenShown(Func<Form, bool> match, Action<Form> action)
         {
             Timer timer = new Timer { Interval = 50 };
             int ticks = 0;
@@ -28,16 +29,17 @@ namespace SELROTEC.Tests.BaseClass
                 if (ticks > 100)
                 {
                     timer.Dispose();
-                    foreach (Form f in Application.OpenForms)
-                        if (f.Modal) f.Close();
+                    foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                        if (f.Modal && match(f)) f.Close();
                 }
             };
             timer.Start();
+            return timer;
         }
 
-        public static void WhenShown(string name, Action<Form> action)
+        public static IDisposable WhenShown(string name, Action<Form> action)
         {
-            WhenShown(f => f.Name == name, action);
+            return WhenShown(f => f.Name == name, action);
         }
 
         /// <summary>画面上のコントロールを名前で探す</summary>

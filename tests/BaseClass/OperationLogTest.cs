@@ -44,8 +44,8 @@ namespace SELROTEC.Tests.BaseClass
 
         private static void ShowAndAccept(SSFormBaseDialog dialog)
         {
-            FormDriver.WhenShown(dialog.Name, d => FormDriver.Find<Button>(d, "ok").PerformClick());
-            Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+            using (FormDriver.WhenShown(dialog.Name, d => FormDriver.Find<Button>(d, "ok").PerformClick()))
+                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
         }
 
         [Fact]
@@ -70,9 +70,10 @@ namespace SELROTEC.Tests.BaseClass
             string shownSystemName = null;
             bool explained = false;
             Form confirm = null;
+            IDisposable acceptFirst = null;
             List<string[]> lines = Collect(() =>
             {
-                FormDriver.WhenShown("SSLogCollectConfirmDialog", c =>
+                using (FormDriver.WhenShown("SSLogCollectConfirmDialog", c =>
                 {
                     confirm = c;
                     shownSystemName = FormDriver.Find<TextBox>(c, "systemNameTextBox").Text;
@@ -81,18 +82,19 @@ namespace SELROTEC.Tests.BaseClass
                     FormDriver.Find<TextBox>(c, "operatorTextBox").Text = "担当A";
                     FormDriver.Find<TextBox>(c, "remarksTextBox").Text = "なし";
 
-                    FormDriver.WhenShown("SSLogCollectExplanationDialog", e =>
+                    using (FormDriver.WhenShown("SSLogCollectExplanationDialog", e =>
                     {
                         explained = true;
                         FormDriver.Find<Button>(e, "closeButton").PerformClick();
-                    });
-                    FormDriver.Find<Button>(c, "explanationButton").PerformClick();
+                    }))
+                        FormDriver.Find<Button>(c, "explanationButton").PerformClick();
 
-                    FormDriver.WhenShown("LoggedDialog", d => FormDriver.Find<Button>(d, "ok").PerformClick());
+                    acceptFirst = FormDriver.WhenShown("LoggedDialog", d => FormDriver.Find<Button>(d, "ok").PerformClick());
                     FormDriver.Find<Button>(c, "okButton").PerformClick();
-                });
+                }))
                 using (LoggedDialog first = new LoggedDialog())
                     Assert.Equal(DialogResult.OK, first.ShowDialog());
+                acceptFirst?.Dispose();
 
                 // 二つ目の画面では表示されない
                 using (LoggedDialog second = new LoggedDialog())

@@ -57,13 +57,12 @@ namespace SELROTEC.Tests.BaseClass
             using (OkDialog dialog = new OkDialog())
             {
                 bool listedWhileShown = false;
-                FormDriver.WhenShown("OkDialog", d =>
+                using (FormDriver.WhenShown("OkDialog", d =>
                 {
                     listedWhileShown = SSFormControl.FormControl.FormList.Contains(d);
                     FormDriver.Find<Button>(d, "ok").PerformClick();
-                });
-
-                Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+                }))
+                    Assert.Equal(DialogResult.OK, dialog.ShowDialog());
                 Assert.True(listedWhileShown);
                 Assert.DoesNotContain(dialog, SSFormControl.FormControl.FormList.ToArray());
             }
@@ -151,13 +150,12 @@ namespace SELROTEC.Tests.BaseClass
                 owner.Show();
                 FormDriver.Pump();
                 System.Drawing.Point location = System.Drawing.Point.Empty;
-                FormDriver.WhenShown("OkDialog", d =>
+                using (FormDriver.WhenShown("OkDialog", d =>
                 {
                     location = d.Location;
                     FormDriver.Find<Button>(d, "ok").PerformClick();
-                });
-
-                dialog.ShowDialog(owner);
+                }))
+                    dialog.ShowDialog(owner);
 
                 Assert.Equal(FormStartPosition.Manual, dialog.StartPosition);
                 Assert.Equal(Screen.FromControl(owner).WorkingArea.Location, location);

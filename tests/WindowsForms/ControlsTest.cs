@@ -36,10 +36,11 @@ namespace SELROTEC.Tests.WindowsForms
         internal static readonly System.Collections.Generic.List<string> Closed = new System.Collections.Generic.List<string>();
 
         /// <summary>
-        /// Runs action on the first open form of the given type once it is shown (a modal dialog); any modal window
-        /// still open two seconds later is recorded in Closed and closed, so a test never hangs.
+        /// Runs action on the first open form of the given type once it is shown (a modal dialog); a form of that
+        /// type still open two seconds later is recorded in Closed and closed, so a test never hangs. The guard
+        /// lives until it is disposed: wrap the action it guards in using.
         /// </summary>
-        internal static Timer OnDialog(string typeName, Action<Form> action)
+        internal static IDisposable OnDialog(string typeName, Action<Form> action)
         {
             Timer t = new Timer { Interval = 100 };
             int ticks = 0;
@@ -61,7 +62,7 @@ namespace SELROTEC.Tests.WindowsForms
                 t.Stop();
                 foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
                 {
-                    if (open.Modal)
+                    if (open.Modal && open.GetType().Name == typeName)
                     {
                         string text = open.Text;
                         foreach (System.Reflection.FieldInfo fi in open.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))

@@ -49,25 +49,25 @@ namespace SELROTEC.Tests.WindowsForms
             Host.Closed.Clear();
             using (Form f = Host.Show(yubin, address))
             {
-                Host.OnDialog("InternalYubinDialog", dlg =>
+                using (Host.OnDialog("InternalYubinDialog", dlg =>
                 {
                     Find<TextBox>(dlg, "tbxSearch").Text = "渋谷区渋谷";
                     Find<Button>(dlg, "btnSearch").PerformClick();
                     Find<Button>(dlg, "btnOK").PerformClick();
-                });
-                SearchButton(yubin).PerformClick();
+                }))
+                    SearchButton(yubin).PerformClick();
                 Assert.Equal("150-0002", yubin.YubinNo);
                 Assert.Equal("東京都渋谷区渋谷", address.Text);
                 address.Text = "";
 
-                Host.OnDialog("InternalYubinDialog", dlg =>
+                using (Host.OnDialog("InternalYubinDialog", dlg =>
                 {
                     Find<RadioButton>(dlg, "radioJigyosyo").Checked = true;
                     Find<TextBox>(dlg, "tbxSearch").Text = "宮内";
                     Find<Button>(dlg, "btnSearch").PerformClick();
                     Find<Button>(dlg, "btnOK").PerformClick();
-                });
-                SearchButton(yubin).PerformClick();
+                }))
+                    SearchButton(yubin).PerformClick();
                 Assert.Equal("100-8111", yubin.YubinNo);
                 Assert.Equal("東京都千代田区千代田１－１", address.Text);
                 Assert.Empty(Host.Closed);

@@ -285,7 +285,7 @@ namespace SELROTEC.ACLibrary.Util
             int pos = 0;
             while (pos < format.Length)
             {
-                string token = MatchToken(format, pos);
+                string token = MatchToken(format, pos, Tokens);
                 if (token == null)
                 {
                     sb.Append(format[pos++]);
@@ -389,7 +389,7 @@ namespace SELROTEC.ACLibrary.Util
             int pos = 0, fpos = 0;
             while (fpos < format.Length)
             {
-                string token = MatchToken(format, fpos);
+                string token = MatchToken(format, fpos, Tokens);
                 if (token == null)
                 {
                     if (pos < s.Length && s[pos] == format[fpos])
@@ -461,10 +461,10 @@ namespace SELROTEC.ACLibrary.Util
             return date;
         }
 
-        /// <summary>書式の指定位置にある書式記号を返します。</summary>
-        private static string MatchToken(string format, int pos)
+        /// <summary>書式の指定位置にある書式記号（tokens のうち最初に合うもの）を返します。</summary>
+        internal static string MatchToken(string format, int pos, string[] tokens)
         {
-            foreach (string token in Tokens)
+            foreach (string token in tokens)
             {
                 if (string.CompareOrdinal(format, pos, token, 0, token.Length) == 0)
                 {
@@ -475,7 +475,7 @@ namespace SELROTEC.ACLibrary.Util
         }
 
         /// <summary>数字を最大 max 桁まで読み取ります。</summary>
-        private static int ReadNumber(string s, ref int pos, int max)
+        internal static int ReadNumber(string s, ref int pos, int max)
         {
             int start = pos;
             while (pos < s.Length && pos - start < max && char.IsDigit(s[pos]) && s[pos] < 0x80)

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Text;
 
 namespace SELROTEC.ACLibrary.Util
@@ -45,7 +44,7 @@ namespace SELROTEC.ACLibrary.Util
             int pos = 0;
             while (pos < format.Length)
             {
-                string token = MatchToken(format, pos);
+                string token = SSDate.MatchToken(format, pos, Tokens);
                 if (token == null)
                 {
                     sb.Append(format[pos++]);
@@ -69,7 +68,7 @@ namespace SELROTEC.ACLibrary.Util
             int pos = 0, fpos = 0;
             while (fpos < format.Length)
             {
-                string token = MatchToken(format, fpos);
+                string token = SSDate.MatchToken(format, fpos, Tokens);
                 if (token == null)
                 {
                     if (pos < s.Length && s[pos] == format[fpos])
@@ -80,35 +79,13 @@ namespace SELROTEC.ACLibrary.Util
                     continue;
                 }
                 fpos += token.Length;
-                int start = pos;
-                while (pos < s.Length && pos - start < 2 && s[pos] >= '0' && s[pos] <= '9')
-                {
-                    pos++;
-                }
-                if (pos == start)
-                {
-                    throw new FormatException("数字がありません。");
-                }
-                values["Hms".IndexOf(token[0])] = int.Parse(s.Substring(start, pos - start), CultureInfo.InvariantCulture);
+                values["Hms".IndexOf(token[0])] = SSDate.ReadNumber(s, ref pos, 2);
             }
             if (pos != s.Length || values[0] > 23 || values[1] > 59 || values[2] > 59)
             {
                 throw new FormatException("時刻として正しくありません。");
             }
             return new SSTime(values[0] * 10000 + values[1] * 100 + values[2]);
-        }
-
-        /// <summary>書式の指定位置にある書式記号を返します。</summary>
-        private static string MatchToken(string format, int pos)
-        {
-            foreach (string token in Tokens)
-            {
-                if (string.CompareOrdinal(format, pos, token, 0, token.Length) == 0)
-                {
-                    return token;
-                }
-            }
-            return null;
         }
     }
 }

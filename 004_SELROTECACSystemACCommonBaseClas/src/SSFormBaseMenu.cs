@@ -13,30 +13,11 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
     public class SSFormBaseMenu : SSFormBase
     {
         /// <summary>
-        /// Required designer variable.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        /// <summary>
         /// Initializes a new instance of the <see cref="SSFormBaseMenu"/> class.
         /// </summary>
         public SSFormBaseMenu()
         {
             this.InitializeComponent();
-        }
-
-        /// <summary>
-        /// Clean up any resources being used
-        /// </summary>
-        /// <param name="disposing">リソースが破棄される場合 true、破棄されない場合は false です。</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-
-            base.Dispose(disposing);
         }
 
         /// <summary>

@@ -530,8 +530,8 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
         // Only fixed drives are searched, in the order the system lists them, so the first drive
         // holding the file wins.
         if(SSDrive.IsFixed(drive)) {
-          // Keeps only the drive prefix, for example "C:" from "C:\\", and the check name is
-          // appended directly to it.
+          // Trims the trailing separator of the drive root, for example "C:" from "C:\\" or ""
+          // from "/", and the check name is appended directly to it.
           string drv = drive.TrimEnd(Path.DirectorySeparatorChar);
           if (FileExists(drv + chkName))
           {

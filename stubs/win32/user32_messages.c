@@ -3,7 +3,6 @@
 #include <pthread.h>
 #include <stdlib.h>
 
-#define ERROR_INVALID_WINDOW_HANDLE 1400
 #define MAX_REGISTERED 256
 
 static WCHAR *registered[MAX_REGISTERED];
@@ -43,6 +42,5 @@ EXPORT DWORD RegisterWindowMessageW(const WCHAR *name)
 EXPORT BOOL PostMessage(HWND hwnd, DWORD msg, WPARAM wparam, LPARAM lparam)
 {
     (void)hwnd; (void)msg; (void)wparam; (void)lparam;
-    stub_set_last_error(ERROR_INVALID_WINDOW_HANDLE);
     return 0;
 }

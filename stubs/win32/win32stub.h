@@ -15,10 +15,5 @@ typedef uint16_t WCHAR;
 
 #define EXPORT __attribute__((visibility("default")))
 #define ERROR_FILE_NOT_FOUND 2
-#define ERROR_MOD_NOT_FOUND 126
-#define ERROR_PROC_NOT_FOUND 127
-#define ERROR_CALL_NOT_IMPLEMENTED 120
-
-void stub_set_last_error(DWORD code);
 
 #endif

@@ -1,24 +1,12 @@
-/* Stand-in for user32.dll under Mono: a Windows session in which the calling thread owns no native windows. */
+/* Stand-in for user32.dll under Mono: messages, carets, painting and screen metrics. Mono's windows take their
+   messages from Mono's own managed queue, which a native library cannot reach; the window queries are in
+   user32_windows.c. */
 #include "win32stub.h"
-
-typedef BOOL (*WNDENUMPROC)(HWND, LPARAM);
-
-/* No native window belongs to the thread: the callback is never called, and FALSE tells "none found". */
-EXPORT BOOL EnumThreadWindows(DWORD thread_id, WNDENUMPROC fn, LPARAM lparam)
-{
-    (void)thread_id; (void)fn; (void)lparam;
-    return 0;
-}
-
-/* A handle that is not a native window is not visible. */
-EXPORT BOOL IsWindowVisible(HWND hwnd) { (void)hwnd; return 0; }
 
 /* Messages sent to a handle that is not a native window are not delivered: 0. */
 EXPORT LRESULT SendMessage(HWND hwnd, DWORD msg, WPARAM wparam, LPARAM lparam) { (void)hwnd; (void)msg; (void)wparam; (void)lparam; return 0; }
-EXPORT BOOL IsWindow(HWND hwnd) { (void)hwnd; return 0; }
 EXPORT BOOL IsWindowUnicode(HWND hwnd) { (void)hwnd; return 0; }
 EXPORT int GetDlgCtrlID(HWND hwnd) { (void)hwnd; return 0; }
-EXPORT HWND FindWindowEx(HWND parent, HWND after, const char *cls, const char *title) { (void)parent; (void)after; (void)cls; (void)title; return NULL; }
 EXPORT BOOL CreateCaret(HWND hwnd, HANDLE bitmap, int width, int height) { (void)hwnd; (void)bitmap; (void)width; (void)height; return 0; }
 EXPORT BOOL ShowCaret(HWND hwnd) { (void)hwnd; return 0; }
 /* No update region and nothing to validate or scroll on a non-native window (ERROR = 0). */
@@ -28,21 +16,10 @@ EXPORT int ScrollWindowEx(HWND hwnd, int dx, int dy, const void *scroll, const v
 { (void)hwnd; (void)dx; (void)dy; (void)scroll; (void)clip; (void)rgn; (void)update; (void)flags; return 0; }
 /* The thread's native message queue is empty. */
 EXPORT BOOL PeekMessage(void *msg, HWND hwnd, DWORD min, DWORD max, DWORD remove) { (void)msg; (void)hwnd; (void)min; (void)max; (void)remove; return 0; }
-/* No native window is in the foreground. */
-EXPORT HWND GetForegroundWindow(void) { return NULL; }
+/* The owning thread, input attachment and restoring a minimized window are not answered here. */
 EXPORT DWORD GetWindowThreadProcessId(HWND hwnd, DWORD *pid) { (void)hwnd; if (pid) *pid = 0; return 0; }
 EXPORT BOOL AttachThreadInput(DWORD a, DWORD b, BOOL attach) { (void)a; (void)b; (void)attach; return 0; }
-EXPORT BOOL IsIconic(HWND hwnd) { (void)hwnd; return 0; }
 EXPORT BOOL OpenIcon(HWND hwnd) { (void)hwnd; return 0; }
-EXPORT BOOL BringWindowToTop(HWND hwnd) { (void)hwnd; return 0; }
-EXPORT BOOL SetForegroundWindow(HWND hwnd) { (void)hwnd; return 0; }
-EXPORT int GetWindowTextLength(HWND hwnd) { (void)hwnd; return 0; }
-EXPORT int GetWindowText(HWND hwnd, void *buf, int max) { (void)hwnd; if (buf && max > 0) *(char *)buf = 0; return 0; }
-EXPORT int GetClassName(HWND hwnd, void *buf, int max) { (void)hwnd; if (buf && max > 0) *(char *)buf = 0; return 0; }
-EXPORT intptr_t GetWindowLongPtr(HWND hwnd, int index) { (void)hwnd; (void)index; return 0; }
-/* No top-level or child native windows: the callback is never called. */
-EXPORT BOOL EnumWindows(WNDENUMPROC fn, LPARAM lparam) { (void)fn; (void)lparam; return 1; }
-EXPORT BOOL EnumChildWindows(HWND parent, WNDENUMPROC fn, LPARAM lparam) { (void)parent; (void)fn; (void)lparam; return 1; }
 /* The foreground lock timeout reads as 0 and cannot be changed. */
 EXPORT BOOL SystemParametersInfo(DWORD action, DWORD param, void *pv, DWORD ini)
 {

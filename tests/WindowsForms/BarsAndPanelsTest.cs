@@ -148,16 +148,31 @@ namespace SELROTEC.Tests.WindowsForms
         }
 
         [Fact]
-        public void WindowUtilities_FindNoForeignWindowsAndCheckArguments()
+        public void WindowUtilities_FindTheProgramsOwnFormAndItsControls()
         {
             Assert.Equal(IntPtr.Zero, SSWinAPI.FindWindow("Notepad", null));
             Assert.Throws<ArgumentNullException>(() => SSWinAPI.FindWindow(null, null));
             Assert.Throws<ArgumentException>(() => SSWinAPI.FindWindow("", null));
-            int found = 0;
+            SSButton button = new SSButton { Text = "登録" };
+            Form f = Host.Show(button);
+            f.Text = "窓の検索";
+            Host.Pump();
+            string className = null, buttonText = null;
             SSEnumWindows enumWindows = new SSEnumWindows();
-            enumWindows.Found += delegate { found++; };
-            enumWindows.ExecuteEnumWindows();
-            Assert.Equal(0, found);
+            enumWindows.Found += delegate (object s, SSEnumWindowsEventArgs e)
+            {
+                if (e.Handle == f.Handle && e.WindowText == "窓の検索") className = e.ClassName;
+                if (e.Handle == button.Handle) buttonText = e.WindowText;
+            };
+            Assert.True(enumWindows.ExecuteEnumWindows());
+            Assert.True(enumWindows.ExecuteEnumChildWindows(f.Handle));
+            Assert.Equal("登録", buttonText);
+            Assert.Equal(f.Handle, SSWinAPI.FindWindow(className, "窓の検索"));
+            Assert.True(SSWinAPI.SetForgroundWindowEx(f.Handle));
+            IntPtr closed = f.Handle;
+            f.Close();
+            Host.Pump();
+            Assert.False(SSWinAPI.SetForgroundWindowEx(closed));
         }
 
         [Fact]

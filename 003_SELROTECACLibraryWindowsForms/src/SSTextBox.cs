@@ -2001,52 +2001,17 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 		private string[] GetVirtualLinesInternal()
 		{
 			//textBox 独自   禁則制御で使う
-			HandleRef hr;
-
-			hr = new HandleRef(this, this.Handle);
-
+			// Each line runs from its first character to the next line's first character, without
+			// its line break. The line starts are asked of the TextBox itself.
+			string text = this.Text;
 			List<string> lines = new List<string>();
-			IntPtr buffer = IntPtr.Zero;
-			try
+			for (int i = 0; GetFirstCharIndexFromLine(i) >= 0; ++i)
 			{
-				IntPtr nativeMethodRetValue = IntPtr.Zero;
-				nativeMethodRetValue = UnsafeNativeMethods.SendMessage(hr, SSConst.EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero);
-				int numLines = nativeMethodRetValue.ToInt32();
+				int charIndex = GetFirstCharIndexFromLine(i);
+				int nextCharIndex = GetFirstCharIndexFromLine(i + 1);
+				string line = text.Substring(charIndex, (nextCharIndex < 0 ? text.Length : nextCharIndex) - charIndex);
 
-				// The buffer holds 32 characters at first and grows to twice a longer line.
-				// EM_GETLINE reads its capacity from the first WORD of the buffer, which is
-				// written before every call.
-				int bufferSize = 32;
-				int ptrSize = bufferSize * Marshal.SystemDefaultCharSize;
-				buffer = Marshal.AllocHGlobal(ptrSize);
-
-				for (int i = 0; i < numLines; ++i)
-				{
-					IntPtr index = new IntPtr(i);
-					int charIndex = GetFirstCharIndexFromLine(i);
-
-					nativeMethodRetValue = UnsafeNativeMethods.SendMessage(hr, SSConst.EM_LINELENGTH, new IntPtr(charIndex), IntPtr.Zero);
-					int lineLength = nativeMethodRetValue.ToInt32();
-					if (lineLength > bufferSize)
-					{
-						//max outBufferLength is an Int16
-						bufferSize = lineLength * 2;
-						ptrSize = bufferSize * Marshal.SystemDefaultCharSize;
-						buffer = Marshal.ReAllocHGlobal(buffer, new IntPtr(ptrSize));
-					}
-					Marshal.WriteInt16(buffer, (short)bufferSize);
-
-					nativeMethodRetValue = UnsafeNativeMethods.SendMessage(hr, SSConst.EM_GETLINE, index, buffer);
-					// EM_GETLINE returns the number of characters copied and the result is not
-					// null-terminated, so the string is read using that count.
-					string line = Marshal.PtrToStringUni(buffer, nativeMethodRetValue.ToInt32());
-
-					lines.Add(line);
-				}
-			}
-			finally
-			{
-				Marshal.FreeHGlobal(buffer);
+				lines.Add(line.TrimEnd('\r', '\n'));
 			}
 
 			return lines.ToArray();
@@ -2066,13 +2031,14 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			// true only when the resulting virtual lines, re-wrapped by MaxLineDispLimit bytes,
 			// number no more than MaxLines. Nothing is changed; the caller decides whether to
 			// block the key or paste.
-			int lines = ((IntPtr)UnsafeNativeMethods.SendMessage(new HandleRef(t, t.Handle), SSConst.EM_GETLINECOUNT, 0, 0)).ToInt32(); // 実行行数
-
 			List<string> kinsokuLines = new List<string>(t.GetVirtualLinesInternal());
+			int lines = kinsokuLines.Count; // 実行行数
 
 			// 選択範囲の位置を取得する
-			int currStartLine = t.GetLineFromCharIndex(t.SelectionStart);
-			int currEndLine = t.GetLineFromCharIndex(t.SelectionStart + t.SelectionLength);
+			// Line numbers are taken relative to the first line's, which GetLineFromCharIndex numbers 1 under Mono.
+			int firstLine = t.GetLineFromCharIndex(0);
+			int currStartLine = t.GetLineFromCharIndex(t.SelectionStart) - firstLine;
+			int currEndLine = t.GetLineFromCharIndex(t.SelectionStart + t.SelectionLength) - firstLine;
 			int currStartLineCharIndex = t.GetFirstCharIndexFromLine(currStartLine);
 			int currEndLineCharIndex = t.GetFirstCharIndexFromLine(currEndLine);
 			int currStartLineIndex = (t.SelectionStart - currStartLineCharIndex);

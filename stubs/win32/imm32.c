@@ -1,9 +1,13 @@
-/* Stand-in for imm32.dll under Mono: a Windows without an input method, so no window has an input context. */
+/* Stand-in for imm32.dll under Mono: a Windows without an input method, where every window has the thread's default
+   input context, which stays closed and holds no composition. */
 #include "win32stub.h"
 
-EXPORT HANDLE ImmGetContext(HWND hwnd) { (void)hwnd; return NULL; }
-EXPORT BOOL ImmReleaseContext(HWND hwnd, HANDLE himc) { (void)hwnd; (void)himc; return 0; }
+/* The thread's default input context; nothing opens it or composes in it. */
+static int default_context;
+
+EXPORT HANDLE ImmGetContext(HWND hwnd) { return hwnd ? &default_context : NULL; }
+EXPORT BOOL ImmReleaseContext(HWND hwnd, HANDLE himc) { (void)hwnd; return himc != NULL; }
 EXPORT BOOL ImmGetOpenStatus(HANDLE himc) { (void)himc; return 0; }
-/* 0 bytes: without an input context there is no composition string (as IMM32 answers for a NULL context). */
+/* 0 bytes: the context holds no composition string. */
 EXPORT int ImmGetCompositionStringW(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return 0; }
 EXPORT int ImmGetCompositionStringA(HANDLE himc, DWORD index, void *buf, DWORD len) { (void)himc; (void)index; (void)buf; (void)len; return 0; }

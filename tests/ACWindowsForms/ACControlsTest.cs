@@ -61,6 +61,24 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void LinkEdit_KeysTypedPastALineGoOnInTheNextBox()
+        {
+            using (Form form = new Form())
+            {
+                var link = new ACLinkEdit { LineMaxLength = 5, Width = 200, Height = 90 };
+                var boxes = Enumerable.Range(0, 3).Select(i => new ACTextBox { TabIndex = i, Top = i * 30 }).ToArray();
+                link.Controls.AddRange(boxes);
+                form.Controls.Add(link);
+                form.Show();
+
+                ModalDriver.Type(boxes[0], "abcdefghijkl");
+                Assert.Equal(new[] { "abcde", "fghij", "kl" }, boxes.Select(b => b.Text).ToArray());
+                Assert.True(boxes[2].Focused);
+                Assert.Equal(2, boxes[2].SelectionStart);
+            }
+        }
+
+        [Fact]
         public void PictureButton_DrawsTheImageOfItsState()
         {
             using (Form form = new Form())

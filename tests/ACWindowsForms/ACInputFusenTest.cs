@@ -40,6 +40,25 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void Execute_TypedKeysShowInTheBoxAndOkTakesThem()
+        {
+            using (var fusen = new ACInputFusen())
+            {
+                string shown = null;
+                FusenResult result = Run(fusen, f =>
+                {
+                    TextBox box = ModalDriver.All<ACTextBox>(f).Single();
+                    ModalDriver.Type(box, "abc");
+                    shown = box.Text;
+                    ButtonOf(f, "ＯＫ").PerformClick();
+                });
+                Assert.Equal(FusenResult.OK, result);
+                Assert.Equal("abc", shown);
+                Assert.Equal("abc", fusen.Text);
+            }
+        }
+
+        [Fact]
         public void Delete_ClearsTheText_CancelKeepsIt()
         {
             using (var fusen = new ACInputFusen { Text = "メモ" })

@@ -56,5 +56,20 @@ namespace SELROTEC.Tests.ACWindowsForms
             typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(c, new object[] { new KeyEventArgs(key) });
         }
+
+        /// <summary>
+        /// Clicks the middle of the control and types the text with real key presses (xdotool, through the X server
+        /// of the display), then handles the messages they bring for a second.
+        /// </summary>
+        public static void Type(Control c, string text)
+        {
+            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
+            System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 type {2}", p.X, p.Y, text)).WaitForExit();
+            for (int i = 0; i < 50; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
     }
 }

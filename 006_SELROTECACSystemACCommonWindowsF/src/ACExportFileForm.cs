@@ -130,7 +130,12 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
         {
             get
             {
-                return System.Type.GetTypeFromProgID( _excelProgramID ) != null;
+                // Mono throws NotImplementedException where a Windows without Excel returns null.
+                try {
+                    return System.Type.GetTypeFromProgID( _excelProgramID ) != null;
+                } catch( NotImplementedException ) {
+                    return false;
+                }
             }
         }
 

@@ -93,6 +93,22 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void ExcelExportWithoutExcel_SaysExcelIsMissing()
+        {
+            using (ACExportFile export = NewExport(ACExportFileType.Excel, "c.xls"))
+            {
+                string text = null;
+                bool result = ModalDriver.Run(() => export.ExportToExcel(), "ACMessageDialogForm", m =>
+                {
+                    text = ModalDriver.All<ACLabel>(m).First(l => l.Text.Length > 0).Text;
+                    m.Close();
+                });
+                Assert.False(result);
+                Assert.Equal("Excelが見つかりません。", text);
+            }
+        }
+
+        [Fact]
         public void SaveToAMissingFolder_ShowsAnErrorAndKeepsTheDialogOpen()
         {
             using (ACExportFile export = NewExport(ACExportFileType.Csv, "x"))

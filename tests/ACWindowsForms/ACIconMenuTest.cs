@@ -56,6 +56,19 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void AFolderItem_ShowsAnIcon()
+        {
+            using (Form form = new Form())
+            {
+                var menu = new ACIconMenu { ButtonCount = 1 };
+                menu.Items = new[] { new ACIconMenuInfo { FilePath = _dir, Title = "フォルダ" } };
+                form.Controls.Add(menu);
+                form.Show();
+                Assert.NotNull(Button(menu, 0).Image);
+            }
+        }
+
+        [Fact]
         public void ClickingAnEmptyIcon_RegistersAFileThroughTheEditDialog()
         {
             using (Form form = new Form())

@@ -177,6 +177,18 @@ namespace SELROTEC.Tests.WindowsForms
         }
 
         [Fact]
+        public void DriveComboBox_ListsAndSelectsTheRootDrive()
+        {
+            SSDriveComboBox combo = new SSDriveComboBox();
+            using (Form f = Host.Show(combo))
+            {
+                f.Refresh();
+                Assert.True(combo.Items.Contains("/"));
+                Assert.Equal('/', combo.SelectedDrive);
+            }
+        }
+
+        [Fact]
         public void ThinWrappers_HostOnAForm()
         {
             Control[] controls = {

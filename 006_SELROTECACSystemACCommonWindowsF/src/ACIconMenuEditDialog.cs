@@ -31,6 +31,8 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
         private void ACIconMenuEditDialog_Load(object sender, EventArgs e)
         {
             this.iconViewer.Items = _items.ToArray();
+            // The dialog opens on the slot it was asked for, not on the first icon in the tab order.
+            this.ActiveControl = this.iconViewer.Controls[this.iconViewer.SelectedIndex];
 
             // スクロールバーの高さ調整
             Type type = this.iconViewerPanel.GetType();

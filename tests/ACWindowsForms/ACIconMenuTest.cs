@@ -81,7 +81,6 @@ namespace SELROTEC.Tests.ACWindowsForms
 
                 ModalDriver.Run(() => { Click(Button(menu, 1)); return 0; }, "ACIconMenuEditDialog", dlg =>
                 {
-                    Click(dlg.Controls.Find("acIconMenuInfoViewerUserControl1", true).Single());
                     dlg.Controls.Find("filepathTextBox", true).Single().Text = _program;
                     dlg.Controls.Find("titleTextBox", true).Single().Text = "新しい項目";
                     ((Button)dlg.Controls.Find("okButton", true).Single()).PerformClick();

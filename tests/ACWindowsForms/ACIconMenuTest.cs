@@ -56,6 +56,19 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void AFolderItem_ShowsAnIcon()
+        {
+            using (Form form = new Form())
+            {
+                var menu = new ACIconMenu { ButtonCount = 1 };
+                menu.Items = new[] { new ACIconMenuInfo { FilePath = _dir, Title = "フォルダ" } };
+                form.Controls.Add(menu);
+                form.Show();
+                Assert.NotNull(Button(menu, 0).Image);
+            }
+        }
+
+        [Fact]
         public void ClickingAnEmptyIcon_RegistersAFileThroughTheEditDialog()
         {
             using (Form form = new Form())
@@ -68,7 +81,6 @@ namespace SELROTEC.Tests.ACWindowsForms
 
                 ModalDriver.Run(() => { Click(Button(menu, 1)); return 0; }, "ACIconMenuEditDialog", dlg =>
                 {
-                    Click(dlg.Controls.Find("acIconMenuInfoViewerUserControl1", true).Single());
                     dlg.Controls.Find("filepathTextBox", true).Single().Text = _program;
                     dlg.Controls.Find("titleTextBox", true).Single().Text = "新しい項目";
                     ((Button)dlg.Controls.Find("okButton", true).Single()).PerformClick();

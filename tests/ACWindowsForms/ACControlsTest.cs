@@ -39,16 +39,24 @@ namespace SELROTEC.Tests.ACWindowsForms
             }
         }
 
+        /// <summary>Shows three linked boxes of 5 characters a line on the form.</summary>
+        private static ACTextBox[] ShowLinkEdit(Form form, out ACLinkEdit link)
+        {
+            link = new ACLinkEdit { LineMaxLength = 5, Width = 200, Height = 90 };
+            var boxes = Enumerable.Range(0, 3).Select(i => new ACTextBox { TabIndex = i, Top = i * 30 }).ToArray();
+            link.Controls.AddRange(boxes);
+            form.Controls.Add(link);
+            form.Show();
+            return boxes;
+        }
+
         [Fact]
         public void LinkEdit_TextBeyondALineFlowsIntoTheNextBox()
         {
             using (Form form = new Form())
             {
-                var link = new ACLinkEdit { LineMaxLength = 5, Width = 200, Height = 90 };
-                var boxes = Enumerable.Range(0, 3).Select(i => new ACTextBox { TabIndex = i, Top = i * 30 }).ToArray();
-                link.Controls.AddRange(boxes);
-                form.Controls.Add(link);
-                form.Show();
+                ACLinkEdit link;
+                ACTextBox[] boxes = ShowLinkEdit(form, out link);
 
                 Assert.Equal(3, link.TextBoxCount);
                 boxes[0].Text = "あいうえおかきく";
@@ -65,11 +73,7 @@ namespace SELROTEC.Tests.ACWindowsForms
         {
             using (Form form = new Form())
             {
-                var link = new ACLinkEdit { LineMaxLength = 5, Width = 200, Height = 90 };
-                var boxes = Enumerable.Range(0, 3).Select(i => new ACTextBox { TabIndex = i, Top = i * 30 }).ToArray();
-                link.Controls.AddRange(boxes);
-                form.Controls.Add(link);
-                form.Show();
+                ACTextBox[] boxes = ShowLinkEdit(form, out _);
 
                 ModalDriver.Type(boxes[0], "abcdefghijkl");
                 Assert.Equal(new[] { "abcde", "fghij", "kl" }, boxes.Select(b => b.Text).ToArray());

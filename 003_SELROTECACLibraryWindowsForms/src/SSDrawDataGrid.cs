@@ -3917,6 +3917,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
             _dragItemImage = GetDragItemImage(_dragItemStartCellPos);
             // 見出し列／行のドラッグフラグオン
             _isNowDragItem = true;
+            // 自身をドロップ先にする(ドロップ先がないと、ボタンを離した時にドラッグが取り消される)
+            this.AllowDrop = true;
             // DoDragDrop関数呼び出し
             this.DoDragDrop(_dragItemStartCellPos, System.Windows.Forms.DragDropEffects.Move);
         }
@@ -4026,6 +4028,18 @@ namespace SELROTEC.ACLibrary.Windows.Forms
             // The default drag cursors are suppressed, because the translucent image painted in
             // OnPaint shows the drag instead.
             gfbevent.UseDefaultCursors = false;
+        }
+
+        /// <summary>
+        /// ドラッグがグリッドに入ったときに、見出し列／行の移動を受け入れる
+        /// </summary>
+        protected override void OnDragEnter(DragEventArgs drgevent)
+        {
+            base.OnDragEnter(drgevent);
+            if (this._isNowDragItem)
+            {
+                drgevent.Effect = DragDropEffects.Move;
+            }
         }
 
         /// <summary>

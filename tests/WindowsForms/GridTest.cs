@@ -112,6 +112,36 @@ namespace SELROTEC.Tests.WindowsForms
             }
         }
 
+        [Fact]
+        public void DataGrid_HeaderDraggedWithTheMouseOntoAnotherMovesItsColumn()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Code");
+            table.Columns.Add("Name");
+            table.Columns.Add("Salary", typeof(int));
+            table.Rows.Add("A1", "Sato", 300);
+
+            SSDrawDataGrid grid = new SSDrawDataGrid { Size = new Size(450, 200), ReadOnly = true, AllowGridItemReorder = true };
+            using (Form f = Host.Show(grid))
+            {
+                grid.SetDataBinding(table, null, null, SSDrawDataGridBindDirection.Vertical);
+                Host.Pump();
+                Rectangle salary = grid.RectangleToScreen(grid.GetCellRect(new Point(grid.HeaderCols + 2, 0)));
+                Rectangle code = grid.RectangleToScreen(grid.GetCellRect(new Point(grid.HeaderCols, 0)));
+                int y = salary.Y + salary.Height / 2;
+                // 本物のポインタで Salary の見出しを押し、Code の見出しまで動かして離す
+                string drag = string.Format("mousemove {0} {2} sleep 0.3 mousedown 1 sleep 0.3 mousemove {1} {2} sleep 0.3 mousemove {3} {2} sleep 0.3 mouseup 1",
+                    salary.X + salary.Width / 2, salary.X, y, code.X + code.Width / 2);
+                using (System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start("xdotool", drag))
+                    while (!xdotool.HasExited)
+                        Host.Pump();
+                Host.Pump();
+
+                Assert.Equal("Salary", grid.GridItems[0].MappingName);
+                Assert.Equal("Salary|Code|Name\n300|A1|Sato\n", Flatten(grid.ExportToDataTable()));
+            }
+        }
+
         private static string Flatten(DataTable t)
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();

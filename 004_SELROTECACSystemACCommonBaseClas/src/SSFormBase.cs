@@ -235,7 +235,8 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             }
             finally
             {
-                if (isSystemCloseM) this.SystemCommandClosing = false;
+                // Mono は[×]に SC_CLOSE と別に WM_CLOSE を後から送るため、WM_CLOSE の処理が済むまで立てておく
+                if (m.Msg == SSWin32.WM_CLOSE) this.SystemCommandClosing = false;
             }
         }
 

@@ -11,6 +11,11 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
         public const int WM_SYSCOMMAND = 0x0112;
 
         /// <summary>
+        /// ウィンドウを閉じる時のメッセージ
+        /// </summary>
+        public const int WM_CLOSE = 0x0010;
+
+        /// <summary>
         /// システムメニューの[閉じる]([×])コマンド
         /// </summary>
         public const int SC_CLOSE = 0xF060;

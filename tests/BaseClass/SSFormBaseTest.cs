@@ -35,19 +35,13 @@ namespace SELROTEC.Tests.BaseClass
                 FormClosing += delegate { SystemCloseSeen = SystemCommandClosing; };
             }
 
+            // Mono が[×](WM_DELETE_WINDOW)に送るとおり、SC_CLOSE の後に WM_CLOSE を別に送る
             public void SendSystemClose()
             {
                 Message m = Message.Create(Handle, 0x0112, new IntPtr(0xF060), IntPtr.Zero);
                 WndProc(ref m);
-            }
-
-            // Windows の DefWindowProc と同じく、[×](SC_CLOSE)をその場で Close にする(Mono は後から WM_CLOSE を送る)
-            protected override void DefWndProc(ref Message m)
-            {
-                if (m.Msg == 0x0112 && m.WParam.ToInt32() == 0xF060)
-                    Close();
-                else
-                    base.DefWndProc(ref m);
+                m = Message.Create(Handle, 0x0010, IntPtr.Zero, IntPtr.Zero);
+                WndProc(ref m);
             }
         }
 

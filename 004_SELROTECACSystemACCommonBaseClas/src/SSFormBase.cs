@@ -1006,8 +1006,8 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
                         {
                             this.AutoScaleMode = oldMode;
                         }
-                        this._isBoldStyle = useBoldStyle;
                     }
+                    this._isBoldStyle = useBoldStyle;
                 }
             }
 

@@ -104,5 +104,22 @@ namespace SELROTEC.Tests.BaseClass
                 Assert.Equal(12F, form.Assigned.Font.Size);
             });
         }
+
+        [Fact]
+        public void BoldSwitchedBackOffClearsIsBoldStyle()
+        {
+            Control.FontStyleBoldSupported = true;
+            ChooseInDialog("fontBoldRadioButton", "okButton", (form, result) =>
+            {
+                using (FormDriver.WhenShown("ACFontSizeChangeDialog", d =>
+                {
+                    FormDriver.Find<RadioButton>(d, "fontNomalRadioButton").PerformClick();
+                    FormDriver.Find<Button>(d, "okButton").PerformClick();
+                }))
+                    Control.ShowFontSizeChangeDialog(form);
+                Assert.False(form.Assigned.Font.Bold);
+                Assert.False(form.IsBoldStyle);
+            });
+        }
     }
 }

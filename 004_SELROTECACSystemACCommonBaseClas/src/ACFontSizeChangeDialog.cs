@@ -644,7 +644,7 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             // 
             // panel3
             // 
-            panel3.AutoSize = true;
+            panel3.AutoSize = false;
             panel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             panel3.Controls.Add(fontSizeGroupBox);
             panel3.Dock = System.Windows.Forms.DockStyle.Top;
@@ -656,7 +656,7 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             // 
             // fontStylePanel
             // 
-            this.fontStylePanel.AutoSize = true;
+            this.fontStylePanel.AutoSize = false;
             this.fontStylePanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.fontStylePanel.Controls.Add(groupBox1);
             this.fontStylePanel.Dock = System.Windows.Forms.DockStyle.Top;
@@ -726,7 +726,7 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScroll = true;
-            this.AutoSize = true;
+            this.AutoSize = false;
             this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.CancelButton = cancelButton;
             this.ClientSize = new System.Drawing.Size(332, 438);

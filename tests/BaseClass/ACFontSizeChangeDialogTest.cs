@@ -18,13 +18,14 @@ namespace SELROTEC.Tests.BaseClass
 
             public WorkForm()
             {
+                StartPosition = FormStartPosition.CenterScreen;
                 Controls.Add(Assigned);
                 Controls.Add(Inherited);
             }
         }
 
-        /// <summary>ダイアログで button を選んで OK し、結果を返す。設定は最後に標準へ戻す</summary>
-        private static void ChooseInDialog(string radioName, string closeButton, Action<WorkForm, DialogResult> check)
+        /// <summary>ダイアログで button を選んで OK し、結果を返す(look があれば選ぶ前のダイアログを渡す)。設定は最後に標準へ戻す</summary>
+        private static void ChooseInDialog(string radioName, string closeButton, Action<WorkForm, DialogResult> check, Action<Form> look = null)
         {
             WorkForm form = new WorkForm();
             try
@@ -35,6 +36,8 @@ namespace SELROTEC.Tests.BaseClass
                 DialogResult result;
                 using (FormDriver.WhenShown("ACFontSizeChangeDialog", d =>
                 {
+                    if (look != null)
+                        look(d);
                     RadioButton radio = FormDriver.Find<RadioButton>(d, radioName);
                     enabled = radio.Enabled && radio.Visible;
                     radio.PerformClick();
@@ -119,6 +122,26 @@ namespace SELROTEC.Tests.BaseClass
                     Control.ShowFontSizeChangeDialog(form);
                 Assert.False(form.Assigned.Font.Bold);
                 Assert.False(form.IsBoldStyle);
+            });
+        }
+
+        [Fact]
+        public void EveryChoiceIsShownWholeInsideTheDialogOnScreen()
+        {
+            Control.FontStyleBoldSupported = true;
+            Control.FontSizeSmallSupported = true;
+            string clipped = "";
+            ChooseInDialog("windowMaximizeRadioButton", "okButton", (form, result) => Assert.Equal("", clipped), d =>
+            {
+                foreach (string name in new[] { "fontSmallRadioButton", "fontXLargeRadioButton", "fontBoldRadioButton", "windowMaximizeRadioButton", "okButton" })
+                {
+                    System.Windows.Forms.Control c = FormDriver.Find<System.Windows.Forms.Control>(d, name);
+                    Rectangle r = c.RectangleToScreen(c.ClientRectangle);
+                    bool whole = Screen.FromControl(d).Bounds.Contains(r);
+                    for (System.Windows.Forms.Control p = c.Parent; p != null; p = p.Parent)
+                        whole &= p.RectangleToScreen(p.ClientRectangle).Contains(r);
+                    clipped += whole ? "" : name + " ";
+                }
             });
         }
     }

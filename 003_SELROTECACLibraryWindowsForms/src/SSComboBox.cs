@@ -503,12 +503,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
         /// <param name="self"></param>
         static void FireSelectionChangedCommitted(ComboBox self)
         {
-            int id = UnsafeNativeMethods.GetDlgCtrlID(new HandleRef(self, self.Handle));
-            // Notification code 9 goes in the high word and the control ID in the low word, which
-            // is the WM_COMMAND wParam layout.
-            IntPtr wParam = MAKELPARAM(id, 9);
-            // WM_REFLECT + WM_COMMAND
-            UnsafeNativeMethods.SendMessage(self.Handle, 8465u, wParam, self.Handle);
+            // 反射された CBN_SELENDOK (WM_REFLECT + WM_COMMAND) と同じく SelectionChangeCommitted を発生させる
+            ((SSComboBox)self).OnSelectionChangeCommitted(EventArgs.Empty);
         }
 
         /// <summary>

@@ -813,7 +813,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 						var sourceText = clipText.Substring(0, clipText.Length - i);
 						if (CanInputAtMaxLinesLimited(sourceText, this))
 						{
-							UnsafeNativeMethods.SendMessage(new HandleRef(this, this.Handle), SSConst.EM_REPLACESEL, 1, sourceText);
+							Paste(sourceText);
 							return;
 						}
 					}
@@ -879,6 +879,13 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 						UnsafeNativeMethods.ImmReleaseContext(this.Handle, himc);
 					}
 				}
+			}
+
+			// キー操作から渡された貼付けで、貼付け制御を行わないものは既定のキー処理に任せる
+			if( m.Msg == SSConst.WM_PASTE && _pasteKeyHandled )
+			{
+				_pasteKeyHandled = false;
+				return;
 			}
 
 			base.WndProc( ref m );
@@ -975,9 +982,25 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 		}
 		#endregion
 
+		/// <summary>
+		/// Ctrl+V、Shift+Insert から渡した WM_PASTE を貼付け制御が処理したかどうか
+		/// </summary>
+		bool _pasteKeyHandled;
+
 		protected override bool ProcessCmdKey( ref Message msg, Keys keyData )
 		{
 			bool ret = base.ProcessCmdKey( ref msg, keyData );
+
+			// Ctrl+V、Shift+Insert の貼付けは WM_PASTE として WndProc で処理する
+			if( !ret && !DisplayOnly && ShortcutsEnabled && ( keyData == ( Keys.V | Keys.Control ) || keyData == ( Keys.Insert | Keys.Shift ) ) )
+			{
+				Message paste = Message.Create( Handle, SSConst.WM_PASTE, IntPtr.Zero, IntPtr.Zero );
+				_pasteKeyHandled = true;
+				WndProc( ref paste );
+				ret = _pasteKeyHandled;
+				_pasteKeyHandled = false;
+				return ret;
+			}
 
 			// Ctrl+A selects all only when no other handler took the key.
 			if( !ret && keyData == ( Keys.A | Keys.Control ) )
@@ -1242,21 +1265,16 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			if( text == null )
 				text = "";
 
-			// The native limit is cleared for the replace and set back to MaxLength afterwards,
-			// because the byte check above has already decided what may go in. A wParam of -1
-			// makes the replace undoable.
-			SendMessage( 0x00C5, 0, 0 ); //EM_LIMITTEXT
-
+			// The text is put in past MaxLength, because the byte check above has already decided
+			// what may go in. Paste keeps the replace undoable.
 			if( clearUndo )
 			{
-				SendMessage( SSConst.EM_REPLACESEL, 0, text );
-				SendMessage( SSConst.EM_SETMODIFY, 0, 0 );
+				SelectedText = text;
+				Modified = false;
 				this.ClearUndo();
 			}
 			else
-				SendMessage( SSConst.EM_REPLACESEL, -1, text );
-
-			SendMessage( 0x00C5, MaxLength, 0 ); //EM_LIMITTEXT
+				Paste( text );
 		}
 
 		private IntPtr SendMessage( int msg, int wparam, string lparam )
@@ -1329,9 +1347,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			// MaxLines.
 			if (this.Multiline && this.MaxLines > 0 && this.MaxLineDispLimit > 0)
 			{
-				IntPtr lineCount = UnsafeNativeMethods.SendMessage(href, SSConst.EM_GETLINECOUNT, 0, 0);
-
-				int lines = (int)lineCount;
+				int lines = GetVirtualLinesInternal().Length;
 				if (lines > this.MaxLines)
 					e.Cancel = true;
 			}

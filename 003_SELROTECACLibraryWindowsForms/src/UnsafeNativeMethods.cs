@@ -127,14 +127,10 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern IntPtr SendMessage(HandleRef hWnd, int msg, IntPtr wParam, EditWordBreakProc lParam);
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
-		public static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
-		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
 
 		[DllImport("user32.dll")]
 		public static extern bool IsWindowUnicode(HandleRef hWnd);
-		[DllImport("user32.dll")]
-		public static extern int GetDlgCtrlID(HandleRef hWnd);
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern IntPtr FindWindowEx(IntPtr hwndParent, IntPtr hwndChildAfter, string lpszClass, string lpszWindow);
 		[DllImport("user32.dll")]

@@ -6,7 +6,6 @@
 /* Messages sent to a handle that is not a native window are not delivered: 0. */
 EXPORT LRESULT SendMessage(HWND hwnd, DWORD msg, WPARAM wparam, LPARAM lparam) { (void)hwnd; (void)msg; (void)wparam; (void)lparam; return 0; }
 EXPORT BOOL IsWindowUnicode(HWND hwnd) { (void)hwnd; return 0; }
-EXPORT int GetDlgCtrlID(HWND hwnd) { (void)hwnd; return 0; }
 EXPORT BOOL CreateCaret(HWND hwnd, HANDLE bitmap, int width, int height) { (void)hwnd; (void)bitmap; (void)width; (void)height; return 0; }
 EXPORT BOOL ShowCaret(HWND hwnd) { (void)hwnd; return 0; }
 /* No update region and nothing to validate or scroll on a non-native window (ERROR = 0). */

@@ -11,6 +11,14 @@ namespace SELROTEC.Tests.WindowsForms
     {
         internal static Form Show(params Control[] controls)
         {
+            Form f = Create(controls);
+            f.Show();
+            Pump();
+            return f;
+        }
+
+        private static Form Create(Control[] controls)
+        {
             Form f = new Form();
             f.StartPosition = FormStartPosition.Manual;
             f.Location = new Point(0, 0);
@@ -22,8 +30,6 @@ namespace SELROTEC.Tests.WindowsForms
                 top += c.Height + 4;
                 f.Controls.Add(c);
             }
-            f.Show();
-            Pump();
             return f;
         }
 
@@ -75,6 +81,35 @@ namespace SELROTEC.Tests.WindowsForms
             t.Start();
             return t;
         }
+
+        /// <summary>
+        /// Shows a form holding the controls modally, as the program shows its forms, runs one step every 300 ms
+        /// (so the keys a step presses are handled by the modal loop, which gives them to ProcessCmdKey and
+        /// ProcessDialogKey), then closes it.
+        /// </summary>
+        internal static void RunModal(Control[] controls, params Action[] steps)
+        {
+            using (Form f = Create(controls))
+            using (Timer t = new Timer { Interval = 300 })
+            {
+                int next = 0;
+                t.Tick += delegate
+                {
+                    if (next < steps.Length) steps[next++]();
+                    else f.Close();
+                };
+                f.Shown += delegate { t.Start(); };
+                f.ShowDialog();
+            }
+        }
+
+        /// <summary>Focuses the control and presses the keys for real (xdotool key names) with the pointer over it.</summary>
+        internal static void Press(Control c, string keys)
+        {
+            c.Focus();
+            Point p = c.PointToScreen(new Point(c.Width / 2, c.Height / 2));
+            System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} key {2}", p.X, p.Y, keys)).WaitForExit();
+        }
     }
 
     public class TextInputTest
@@ -92,6 +127,49 @@ namespace SELROTEC.Tests.WindowsForms
                 box.Text = "abcd";
                 Assert.Equal("abcd", box.Text);
             }
+        }
+
+        [Fact]
+        public void TextBox_CtrlV_PastesWhatTheLimitsLetIn()
+        {
+            SSTextBox bytes = new SSTextBox { MaxDispLimit = 10, Width = 300 };
+            SSTextBox lines = new SSTextBox { Multiline = true, MaxLines = 2, MaxLineDispLimit = 10, Width = 300, Height = 60 };
+            SSTextBox plain = new SSTextBox { Width = 300 };
+            string thirty = "abcdefghijklmnopqrstuvwxyz0123";
+            var pasted = new System.Collections.Generic.List<string>();
+            Host.RunModal(new Control[] { bytes, lines, plain },
+                () => { Clipboard.SetText("abcdefghijklmnop"); Host.Press(bytes, "ctrl+v"); },
+                () => { pasted.Add(bytes.Text); bytes.Text = ""; Clipboard.SetText("あいうえおかきくけこ"); Host.Press(bytes, "shift+Insert"); },
+                () => { pasted.Add(bytes.Text); Clipboard.SetText(thirty); Host.Press(lines, "ctrl+v"); },
+                () => { pasted.Add(lines.Text); Host.Press(plain, "ctrl+v"); },
+                () => pasted.Add(plain.Text));
+            Assert.Equal(new[] { "abcdefghij", "あいうえお", thirty.Substring(0, 20), thirty }, pasted);
+        }
+
+        [Fact]
+        public void TextBox_LeavingWithMoreLinesThanMaxLines_IsRefused()
+        {
+            SSTextBox box = new SSTextBox { Multiline = true, MaxLines = 2, MaxLineDispLimit = 10, Width = 300, Height = 60 };
+            SSTextBox next = new SSTextBox();
+            bool stayed = false, left = false;
+            Host.RunModal(new Control[] { box, next },
+                () => { box.Text = "a\r\nb\r\nc"; Host.Press(box, "Tab"); },
+                () => { stayed = box.Focused; box.Text = "a\r\nb"; Host.Press(box, "Tab"); },
+                () => left = next.Focused);
+            Assert.True(stayed);
+            Assert.True(left);
+        }
+
+        [Fact]
+        public void ComboBox_NumberKey_SelectsAndCommits()
+        {
+            SSComboBox combo = new SSComboBox { NumberSelect = true, DropDownStyle = ComboBoxStyle.DropDownList };
+            combo.Items.AddRange(new object[] { "零", "一", "二", "三" });
+            int committed = 0;
+            combo.SelectionChangeCommitted += delegate { committed++; };
+            Host.RunModal(new Control[] { combo }, () => Host.Press(combo, "2"), () => { });
+            Assert.Equal("二", combo.SelectedItem);
+            Assert.Equal(1, committed);
         }
 
         [Fact]

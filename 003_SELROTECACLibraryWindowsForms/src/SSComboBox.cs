@@ -508,18 +508,6 @@ namespace SELROTEC.ACLibrary.Windows.Forms
         }
 
         /// <summary>
-        /// low を下位 16 ビット、high を上位 16 ビットとした数値に変換する.
-        /// </summary>
-        /// <param name="low">下位ワード</param>
-        /// <param name="high">上位ワード</param>
-        /// <returns>結合した値</returns>
-        static IntPtr MAKELPARAM(int low, int high)
-        {
-            // For id 0x1234 and high 9 the result is 0x00091234; low is masked to 16 bits.
-            return (IntPtr)((high << 16) | (low & 0xFFFF));
-        }
-
-        /// <summary>
         /// ナンバー選択の作業領域をクリアする.
         /// </summary>
         private void ClearNumberSelectWork()

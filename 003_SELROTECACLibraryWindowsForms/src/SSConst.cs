@@ -5,18 +5,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 	/// </summary>
 	internal static class SSConst
 	{
-		/// <summary>テキストの変更フラグを設定する。</summary>
-		public const int EM_SETMODIFY = 0x00B9;
-		/// <summary>行数を取得する。</summary>
-		public const int EM_GETLINECOUNT = 0x00BA;
 		/// <summary>書式矩形を設定する。</summary>
 		public const int EM_SETRECT = 0x00B3;
-		/// <summary>行の長さを取得する。</summary>
-		public const int EM_LINELENGTH = 0x00C1;
-		/// <summary>選択範囲を置き換える。</summary>
-		public const int EM_REPLACESEL = 0x00C2;
-		/// <summary>行を取得する。</summary>
-		public const int EM_GETLINE = 0x00C4;
 		/// <summary>ソフト改行の挿入を設定する。</summary>
 		public const int EM_FMTLINES = 0x00C8;
 		/// <summary>左右の余白を設定する。</summary>

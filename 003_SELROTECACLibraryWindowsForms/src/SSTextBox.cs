@@ -1276,16 +1276,6 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			else
 				Paste( text );
 		}
-
-		private IntPtr SendMessage( int msg, int wparam, string lparam )
-		{
-			return UnsafeNativeMethods.SendMessage( new HandleRef( this, Handle ), msg, wparam, lparam );
-		}
-
-		private IntPtr SendMessage( int msg, int wparam, int lparam )
-		{
-			return UnsafeNativeMethods.SendMessage( new HandleRef( this, this.Handle ), msg, wparam, lparam );
-		}
 		#endregion
 
 		#region リサイズ
@@ -1342,7 +1332,6 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 		protected override void OnValidating( System.ComponentModel.CancelEventArgs e )
 		{
 			// 入力中断(Cancel=True)判定
-			HandleRef href = new HandleRef( this, this.Handle );
 			// Leaving the control is cancelled while the edit control shows more lines than
 			// MaxLines.
 			if (this.Multiline && this.MaxLines > 0 && this.MaxLineDispLimit > 0)

@@ -63,13 +63,19 @@ namespace SELROTEC.Tests.ACWindowsForms
         /// </summary>
         public static void Type(Control c, string text)
         {
-            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
-            System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 type {2}", p.X, p.Y, text)).WaitForExit();
+            Xdotool(c, "click 1 type " + text);
             for (int i = 0; i < 50; i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
+        }
+
+        /// <summary>Moves the pointer to the middle of the control and runs the xdotool actions there.</summary>
+        public static void Xdotool(Control c, string actions)
+        {
+            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(c.Width / 2, c.Height / 2));
+            System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} {2}", p.X, p.Y, actions)).WaitForExit();
         }
     }
 }

@@ -107,8 +107,7 @@ namespace SELROTEC.Tests.WindowsForms
         internal static void Press(Control c, string keys)
         {
             c.Focus();
-            Point p = c.PointToScreen(new Point(c.Width / 2, c.Height / 2));
-            System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} key {2}", p.X, p.Y, keys)).WaitForExit();
+            SELROTEC.Tests.ACWindowsForms.ModalDriver.Xdotool(c, "key " + keys);
         }
     }
 

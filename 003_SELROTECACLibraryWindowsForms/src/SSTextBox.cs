@@ -1661,24 +1661,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 
 		public string[] GetVirtualLines()
 		{
-			string text;
-			try
-			{
-				// While EM_FMTLINES is on, soft breaks appear as "\r\r\n" in Text. The finally
-				// block always turns it back off, so Text never keeps those marks.
-				UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), SSConst.EM_FMTLINES, 1, 0);
-
-				text = this.Text;
-			}
-			finally
-			{
-				UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), SSConst.EM_FMTLINES, 0, 0);
-			}
-			// "\r\r\n" is listed before "\r\n" so that a soft break is consumed whole and does not
-			// leave a stray '\r'.
-			string[] lines = text.Split(new string[] { "\r\r\n", "\r\n" }, StringSplitOptions.None);
-
-			return lines;
+			// The lines as shown, from the line starts the TextBox itself answers.
+			return GetVirtualLinesInternal();
 		}
 		#endregion
 

@@ -1,4 +1,4 @@
-/* Stand-in for user32.dll under Mono: registered window messages; no native window takes posted messages. */
+/* Stand-in for user32.dll under Mono: registered window messages. */
 #include "win32stub.h"
 #include <pthread.h>
 #include <stdlib.h>
@@ -36,11 +36,4 @@ EXPORT DWORD RegisterWindowMessageW(const WCHAR *name)
     }
     pthread_mutex_unlock(&registered_lock);
     return result;
-}
-
-/* FALSE: there is no native window to post to. */
-EXPORT BOOL PostMessage(HWND hwnd, DWORD msg, WPARAM wparam, LPARAM lparam)
-{
-    (void)hwnd; (void)msg; (void)wparam; (void)lparam;
-    return 0;
 }

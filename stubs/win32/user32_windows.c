@@ -1,7 +1,7 @@
 /* Stand-in for user32.dll under Mono: the window queries, answered from the X display (DISPLAY) that Mono's X11
-   driver draws on. Each control is an X window (its frame, which carries the title) with one untitled child, the
-   client window, which is the control's Handle; top-level windows are the root window's children. Without a
-   display no window exists. */
+   driver draws on, and PostMessage, sent through it. Each control is an X window (its frame, which carries the
+   title) with one untitled child, the client window, which is the control's Handle; top-level windows are the root
+   window's children. Without a display no window exists. */
 #include "win32stub.h"
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
@@ -255,4 +255,25 @@ EXPORT HWND FindWindowEx(HWND parent, HWND after, const char *cls, const char *t
     }
     free(list);
     return H(found);
+}
+
+/* Posts the message to Mono's queue: Mono's X11 driver takes a ClientMessage of type _SWF_PostMessageAtom sent to a
+   control's window as the posted message hwnd, msg, wParam, lParam of its first four data items. FALSE when the
+   window does not exist (or there is no display). */
+EXPORT BOOL PostMessage(HWND hwnd, DWORD msg, WPARAM wparam, LPARAM lparam)
+{
+    XWindowAttributes a;
+    XEvent e = { 0 };
+    if (!exists(W(hwnd), &a)) return 0;
+    e.xclient.type = ClientMessage;
+    e.xclient.window = W(hwnd);
+    e.xclient.message_type = XInternAtom(dpy, "_SWF_PostMessageAtom", False);
+    e.xclient.format = 32;
+    e.xclient.data.l[0] = (long)(uintptr_t)hwnd;
+    e.xclient.data.l[1] = (long)msg;
+    e.xclient.data.l[2] = (long)wparam;
+    e.xclient.data.l[3] = (long)lparam;
+    XSendEvent(dpy, W(hwnd), False, NoEventMask, &e);
+    XFlush(dpy);
+    return 1;
 }

@@ -39,12 +39,19 @@ namespace SELROTEC.Tests.ACWindowsForms
             }
         }
 
+        /// <summary>Three linked boxes of the given characters a line (0: no limit).</summary>
+        private static ACTextBox[] NewLinkEdit(int lineMaxLength, out ACLinkEdit link)
+        {
+            link = new ACLinkEdit { LineMaxLength = lineMaxLength, Width = 200, Height = 90 };
+            var boxes = Enumerable.Range(0, 3).Select(i => new ACTextBox { TabIndex = i, Top = i * 30 }).ToArray();
+            link.Controls.AddRange(boxes);
+            return boxes;
+        }
+
         /// <summary>Shows three linked boxes of 5 characters a line on the form.</summary>
         private static ACTextBox[] ShowLinkEdit(Form form, out ACLinkEdit link)
         {
-            link = new ACLinkEdit { LineMaxLength = 5, Width = 200, Height = 90 };
-            var boxes = Enumerable.Range(0, 3).Select(i => new ACTextBox { TabIndex = i, Top = i * 30 }).ToArray();
-            link.Controls.AddRange(boxes);
+            ACTextBox[] boxes = NewLinkEdit(5, out link);
             form.Controls.Add(link);
             form.Show();
             return boxes;
@@ -80,6 +87,28 @@ namespace SELROTEC.Tests.ACWindowsForms
                 Assert.True(boxes[2].Focused);
                 Assert.Equal(2, boxes[2].SelectionStart);
             }
+        }
+
+        [Fact]
+        public void LinkEdit_CtrlV_FlowsThroughTheLimitedBoxes()
+        {
+            ACLinkEdit limited, unlimited;
+            ACTextBox[] boxes = NewLinkEdit(5, out limited);
+            ACTextBox[] plain = NewLinkEdit(0, out unlimited);
+            Func<ACTextBox[], string> texts = b => string.Join("|", b.Select(x => x.Text));
+            var seen = new System.Collections.Generic.List<string>();
+            SELROTEC.Tests.WindowsForms.Host.RunModal(new Control[] { limited, unlimited },
+                () => { Clipboard.SetText("1234567890AB"); SELROTEC.Tests.WindowsForms.Host.Press(boxes[0], "ctrl+v"); },
+                () =>
+                {
+                    seen.Add(texts(boxes) + (boxes[2].Focused ? " caret " + boxes[2].SelectionStart : ""));
+                    foreach (ACTextBox b in boxes) b.Text = "";
+                    Clipboard.SetText("ABCDEFGHIJKLMNOPQRST");
+                    SELROTEC.Tests.WindowsForms.Host.Press(boxes[0], "ctrl+v");
+                },
+                () => { seen.Add(texts(boxes)); Clipboard.SetText("1234567890AB"); SELROTEC.Tests.WindowsForms.Host.Press(plain[0], "ctrl+v"); },
+                () => seen.Add(texts(plain)));
+            Assert.Equal(new[] { "12345|67890|AB caret 2", "ABCDE|FGHIJ|KLMNO", "1234567890AB||" }, seen);
         }
 
         [Fact]

@@ -160,6 +160,19 @@ namespace SELROTEC.Tests.WindowsForms
         }
 
         [Fact]
+        public void TextBox_GetVirtualLines_AnswersTheWrappedLines()
+        {
+            SSTextBox box = new SSTextBox { Multiline = true, Width = 80, Height = 100 };
+            using (Form f = Host.Show(box))
+            {
+                box.Text = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMN";
+                string[] lines = box.GetVirtualLines();
+                Assert.True(lines.Length > 1);
+                Assert.Equal(box.Text, string.Concat(lines));
+            }
+        }
+
+        [Fact]
         public void ComboBox_NumberKey_SelectsAndCommits()
         {
             SSComboBox combo = new SSComboBox { NumberSelect = true, DropDownStyle = ComboBoxStyle.DropDownList };

@@ -1128,11 +1128,14 @@ namespace SELROTEC.ACLibrary.Text
                     // When a new four-digit group starts, its unit character (万, 億 or 兆) is
                     // emitted before the group's digits. Because the result is reversed later, the
                     // unit ends up after them. The 16-character limit above keeps kuraiNum within
-                    // the three entries of kuraimoji. The unit is emitted even when the whole
+                    // the three entries of kuraimoji. The unit is left out when the whole
                     // group is zero.
                     if (j != str.Length - 1 && kuraisoeNum == 0)
                     {
-                        retStr += kuraimoji[kuraiNum];
+                        if (str.Substring(Math.Max(0, j - 3), Math.Min(4, j + 1)).Trim('0', '０').Length > 0)
+                        {
+                            retStr += kuraimoji[kuraiNum];
+                        }
                         kuraiNum++;
                     }
                     switch (kuraisoeNum)

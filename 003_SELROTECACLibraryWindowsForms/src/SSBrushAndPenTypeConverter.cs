@@ -87,13 +87,27 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                 // carries the name but is not a known color.
                 return new SSBrush
                 {
-                    SolidColor = Color.FromName(strArray[0]),
-                    StartColor = Color.FromName(strArray[1]),
-                    EndColor = Color.FromName(strArray[2]),
+                    SolidColor = ParseColor(strArray[0]),
+                    StartColor = ParseColor(strArray[1]),
+                    EndColor = ParseColor(strArray[2]),
                     Style = (SSBrushStyle)Enum.Parse(typeof(SSBrushStyle), strArray[3])
                 };
             }
             return base.ConvertFrom(context, culture, value);
+        }
+
+        /// <summary>色の名前から色を返します。名前のない色は ARGB の16進表記 (Color.Name) から戻します。</summary>
+        /// <param name="name">色の名前、または ARGB の16進表記。</param>
+        /// <returns>色。</returns>
+        internal static Color ParseColor(string name)
+        {
+            Color color = Color.FromName(name);
+            int argb;
+            if (!color.IsKnownColor && int.TryParse(name, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out argb))
+            {
+                return Color.FromArgb(argb);
+            }
+            return color;
         }
 
         /// <summary>プロパティがこの転換器に対してサポートされているかどうかを返します。</summary>
@@ -223,7 +237,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                 string[] strArray = ((string)value).Split(new char[] { ',' }, 4);
                 return new SSPen
                 {
-                    Color = Color.FromName(strArray[0]),
+                    Color = SSBrushConverter.ParseColor(strArray[0]),
                     Width = Int32.Parse(strArray[1]),
                     Style = (SSPenStyle)Enum.Parse(typeof(SSPenStyle), strArray[2]),
                     Brush = (SSBrush)TypeDescriptor.GetConverter(typeof(SSBrush)).ConvertFromString(strArray[3])

@@ -22,7 +22,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                     }
                     // If nothing else could take focus, the control still has it, so the
                     // container's active control is cleared instead.
-                    if (c.Focused == true)
+                    if (c.Focused == true && containerControl != null)
                     {
                         containerControl.ActiveControl = null;
                     }

@@ -423,15 +423,19 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			}
 			set
 			{
-				// This is a reference comparison. Assigning a new source always clears DataMember,
-				// because a member path only makes sense for the source it was chosen for.
+				// This is a reference comparison. After initialization, assigning a new source clears
+				// DataMember, because a member path only makes sense for the source it was chosen for.
+				// During initialization DataMember is kept, since it may be assigned first.
 				if (_DataSource == value)
 				{
 					return;
 				}
 				_DataSource = value;
 			
-				_DataMember = string.Empty;
+				if (_IsEndInit)
+				{
+					_DataMember = string.Empty;
+				}
 
 				ChangeDataBindProperty();
 			}

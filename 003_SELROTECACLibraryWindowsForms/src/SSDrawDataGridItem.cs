@@ -363,15 +363,20 @@ namespace SELROTEC.ACLibrary.Windows.Forms
             {
                 return _ItemType;
             }
-            // Changes only when the type really differs. The input panel and control are rebuilt
-            // for the new type, and then all panels are removed from and re-added to the current
-            // grid.
+            // Changes only when the type really differs. The old input panel is detached and
+            // disposed, the input panel and control are rebuilt for the new type, and then all
+            // panels are removed from and re-added to the current grid.
             set
             {
                 if (_ItemType != value)
                 {
                     //親になにもしていないもの
                     _ItemType = value;
+                    RemovePanels(_ParentGrid);
+                    if (_InputPanel != null)
+                    {
+                        _InputPanel.Dispose();
+                    }
                     _InputPanel = CreateInputPanel(_ItemType);
                     _InputControl = CreateInputControl(_ItemType);
                     SetInputPanelProperties(_InputPanel, _InputControl);

@@ -16,6 +16,14 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         /// each Execute call.
         /// </summary>
         private StringBuilder _errorMessageBuffer;
+        /// <summary>
+        /// Set when a Found handler stops the current enumeration by setting Cancel.
+        /// </summary>
+        private bool _cancelled;
+        /// <summary>
+        /// When non-zero, only windows whose parent is this handle are raised.
+        /// </summary>
+        private IntPtr _directParent;
 
         /// <summary>
         /// SSEnumWindows クラスのインスタンスを初期化します。
@@ -43,6 +51,9 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
             // Exceptions are caught here because they must not cross the native callback boundary;
             // they are recorded and enumeration continues.
             try {
+                if (this._directParent != IntPtr.Zero && UnsafeNativeMethods.GetAncestor(hWnd, UnsafeNativeMethods.GA_PARENT) != this._directParent) {
+                    return true;
+                }
                 SSEnumWindowsEventArgs e = new SSEnumWindowsEventArgs();
                 e.Handle = hWnd;
                 e.ClassName = SSWinAPI.GetClassName(hWnd);
@@ -55,6 +66,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
                 e.Cancel = false;
 
                 this.OnFound(e);
+                this._cancelled = e.Cancel;
                 // Returning false tells the native enumerator to stop, so Cancel = true ends the
                 // walk.
                 return !e.Cancel;
@@ -86,8 +98,10 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         public bool ExecuteEnumWindows() {
             // Clears errors from a previous run so the result reflects only this enumeration.
             _errorMessageBuffer.Length = 0;
+            this._cancelled = false;
+            this._directParent = IntPtr.Zero;
             bool succeed = UnsafeNativeMethods.EnumWindows(this.OnFoundInner, IntPtr.Zero);
-            if (!succeed) {
+            if (!succeed && !this._cancelled) {
                 this._errorMessageBuffer.AppendLine();
                 // GetLastWin32Error is read right after the native call so later calls do not
                 // overwrite it.
@@ -95,7 +109,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
             }
             // Reports false when the native call failed or when any callback recorded an
             // exception.
-            return succeed && this._errorMessageBuffer.Length == 0;
+            return (succeed || this._cancelled) && this._errorMessageBuffer.Length == 0;
         }
 
         /// <summary>
@@ -107,12 +121,15 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
             _errorMessageBuffer.Length = 0;
             // Only the direct children of hwndParent are meant to be visited, as the summary
             // states.
+            this._cancelled = false;
+            this._directParent = hwndParent;
             bool succeed = UnsafeNativeMethods.EnumChildWindows(hwndParent, this.OnFoundInner, IntPtr.Zero);
-            if (!succeed) {
+            if (!succeed && !this._cancelled) {
                 this._errorMessageBuffer.AppendLine();
                 this._errorMessageBuffer.AppendFormat("EnumChildWindows Win32Error : \"{0}\"", Marshal.GetLastWin32Error());
             }
-            return succeed && this._errorMessageBuffer.Length == 0;
+            this._directParent = IntPtr.Zero;
+            return (succeed || this._cancelled) && this._errorMessageBuffer.Length == 0;
         }
 
         /// <summary>
@@ -122,12 +139,14 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
         /// <returns>Boolean型</returns>
         public bool ExecuteEnumThreadWindows(uint threadId) {
             _errorMessageBuffer.Length = 0;
+            this._cancelled = false;
+            this._directParent = IntPtr.Zero;
             bool succeed = UnsafeNativeMethods.EnumThreadWindows(threadId, this.OnFoundInner, IntPtr.Zero);
-            if (!succeed) {
+            if (!succeed && !this._cancelled) {
                 this._errorMessageBuffer.AppendLine();
                 this._errorMessageBuffer.AppendFormat("EnumThreadWindows Win32Error : \"{0}\"", Marshal.GetLastWin32Error());
             }
-            return succeed && this._errorMessageBuffer.Length == 0;
+            return (succeed || this._cancelled) && this._errorMessageBuffer.Length == 0;
         }
     }
 }

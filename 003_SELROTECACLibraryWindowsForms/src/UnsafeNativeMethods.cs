@@ -20,6 +20,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 		public const uint GCS_RESULTSTR = 0x0800;
 		/// <summary>ウィンドウスタイル。</summary>
 		public const int GWL_STYLE = -16;
+		/// <summary>GetAncestor で親ウィンドウを取得する。</summary>
+		public const uint GA_PARENT = 1;
 		#endregion
 
 		#region 構造体・列挙型
@@ -175,6 +177,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 		public static extern bool EnumChildWindows(IntPtr hWndParent, EnumWindowsProc lpEnumFunc, IntPtr lParam);
 		[DllImport("user32.dll")]
 		public static extern bool EnumThreadWindows(uint dwThreadId, EnumWindowsProc lpfn, IntPtr lParam);
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetAncestor(IntPtr hwnd, uint gaFlags);
 		[DllImport("user32.dll", EntryPoint = "GetWindowLongPtr")]
 		public static extern IntPtr GetWindowLongPtr(IntPtr hWnd, int nIndex);
 		#endregion

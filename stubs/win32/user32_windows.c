@@ -221,6 +221,16 @@ EXPORT BOOL EnumChildWindows(HWND parent, WNDENUMPROC fn, LPARAM lparam)
     return display() ? enum_children(W(parent), fn, lparam) : 1;
 }
 
+/* GA_PARENT (1): the handle whose window holds hwnd's frame, the root window (the desktop) for a top-level one;
+   NULL for other flags or when there is no such window. */
+EXPORT HWND GetAncestor(HWND hwnd, DWORD flags)
+{
+    XWindowAttributes a; Window root, parent = None, *kids = NULL; unsigned int n;
+    if (flags != 1 || !exists(W(hwnd), &a)) return NULL;
+    if (XQueryTree(dpy, frame_of(W(hwnd)), &root, &parent, &kids, &n) && kids) XFree(kids);
+    return H(parent);
+}
+
 /* The top-level windows of this process (X cannot tell its threads apart), when the thread is one of its own;
    FALSE when there are none or the callback stops. */
 EXPORT BOOL EnumThreadWindows(DWORD thread_id, WNDENUMPROC fn, LPARAM lparam)

@@ -154,19 +154,27 @@ namespace SELROTEC.Tests.WindowsForms
             Assert.Throws<ArgumentNullException>(() => SSWinAPI.FindWindow(null, null));
             Assert.Throws<ArgumentException>(() => SSWinAPI.FindWindow("", null));
             SSButton button = new SSButton { Text = "登録" };
-            Form f = Host.Show(button);
+            Panel panel = new Panel();
+            SSButton nested = new SSButton { Text = "内側" };
+            panel.Controls.Add(nested);
+            Form f = Host.Show(button, panel);
             f.Text = "窓の検索";
             Host.Pump();
-            string className = null, buttonText = null;
+            string className = null, buttonText = null, nestedText = null;
             SSEnumWindows enumWindows = new SSEnumWindows();
             enumWindows.Found += delegate (object s, SSEnumWindowsEventArgs e)
             {
                 if (e.Handle == f.Handle && e.WindowText == "窓の検索") className = e.ClassName;
                 if (e.Handle == button.Handle) buttonText = e.WindowText;
+                if (e.Handle == nested.Handle) nestedText = e.WindowText;
             };
             Assert.True(enumWindows.ExecuteEnumWindows());
             Assert.True(enumWindows.ExecuteEnumChildWindows(f.Handle));
             Assert.Equal("登録", buttonText);
+            Assert.Null(nestedText);
+            enumWindows.Found += delegate (object s, SSEnumWindowsEventArgs e) { e.Cancel = true; };
+            Assert.True(enumWindows.ExecuteEnumWindows());
+            Assert.Null(enumWindows.ErrorMessage);
             Assert.Equal(f.Handle, SSWinAPI.FindWindow(className, "窓の検索"));
             Assert.True(SSWinAPI.SetForgroundWindowEx(f.Handle));
             IntPtr closed = f.Handle;

@@ -1296,9 +1296,9 @@ namespace SELROTEC.ACLibrary.Windows.Forms
             }
 			else
 			{
-				nengoCheck = true;
+				nengoCheck = this.IsYearNeeded();
 				//西暦が4桁でない場合は不当な値
-				if (this.GetYear().ToString().Length != 4)
+				if (nengoCheck && this.GetYear().ToString().Length != 4)
 				{
 					return SSInputDateError.YY;
 				}
@@ -1322,7 +1322,8 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			}
 			else
 			{
-				date = new SSDate(this.GetYear(), this.GetMonth(), this.GetDay());
+				//年を入力しない場合、年は今の年にしておく
+				date = new SSDate(nengoCheck ? this.GetYear() : DateTime.Now.Year, this.GetMonth(), this.GetDay());
 			}
 			//チェックを行う
 			if (nengoCheck && !date.IsValid(SSDateCheckItems.None)) { return SSInputDateError.YY; }

@@ -53,7 +53,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                 {
 
 					 IntPtr hWnd = UnsafeNativeMethods.FindWindowEx(
-                         m_InputControl.Handle, IntPtr.Zero, "Edit", "");
+                         m_InputControl.Handle, IntPtr.Zero, "Edit", null);
 					
 					if(hWnd != IntPtr.Zero)
                     {

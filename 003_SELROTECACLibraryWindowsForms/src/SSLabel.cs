@@ -656,8 +656,9 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                 {
                     float sizeInPoint = this.ZoomDefaultFontSizeInPoint;
 
-                    // Zoom does nothing until the parent's base font size is set (not 0).
-                    if (this.ZoomParentDefaultFontSizeInPoint != 0)
+                    // Zoom does nothing until the parent's base font size is set (not 0) and the
+                    // label has a parent.
+                    if (this.ZoomParentDefaultFontSizeInPoint != 0 && this.Parent != null)
                     {
                         // With a byte limit and a small size both set, text longer than the limit
                         // uses the small size scaled by the parent font ratio. Example: small 9pt

@@ -172,7 +172,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms {
 
 			// Only gradient brush styles replace the pen color; solid and None brush styles leave
 			// the pen color in use.
-			if (Array.IndexOf(SSBrush.Gradients, this.Brush.Style) != -1) {
+			if (this.Style != SSPenStyle.None && Array.IndexOf(SSBrush.Gradients, this.Brush.Style) != -1) {
 				pen.Brush = this.Brush.GetBrush(rect);
 			}
 

@@ -88,6 +88,10 @@ namespace SELROTEC.ACSystem.ACCommon.BaseClass
             // Cancelling keeps the form and its NotifyIcon alive, so Close() from the OK button or
             // the title bar only hides it; the values stay readable through the properties
             // afterwards.
+            if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
+            {
+                return; //アプリ終了・シャットダウン時は閉じる
+            }
             e.Cancel = true; //閉じられたくない
 
             //隠すだけ

@@ -52,6 +52,7 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
     /// コンストラクタ
     /// </summary>
     public AAAppInfo() {
+      _ProgramID = "";
       _Version   = new AAVersion("");
       _MyVersion = new AAVersion("");
     }
@@ -335,24 +336,23 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
     /// インストールされているか？
     /// </returns>
     private static bool IsSysinfoRecInstalled(Sysinfov_Rec rec, out string cmdLine, bool appendExt) { 
-      // The command field is assumed to be non-empty: an empty or one-character command makes the
-      // index checks below throw.
+      // The command field may be empty or short; the index checks below look at its length first.
       string recCmdLine = AnsiBytesToString(rec.Cmd).TrimEnd(null);
       cmdLine = "";
       string recChkName = AnsiBytesToString(rec.ChkName).TrimEnd();       
  
       // One leading marker character, '+', '*' or a backslash, is dropped; a second backslash is
       // dropped separately, so at most two characters go.
-      if (recCmdLine[0] == '+' || recCmdLine[0] == '*' || recCmdLine[0] == '\\') {
+      if (recCmdLine.Length > 0 && (recCmdLine[0] == '+' || recCmdLine[0] == '*' || recCmdLine[0] == '\\')) {
         recCmdLine = recCmdLine.Remove(0, 1);
       }
-      if (recCmdLine[0] == '\\') {
+      if (recCmdLine.Length > 0 && recCmdLine[0] == '\\') {
         recCmdLine = recCmdLine.Remove(0, 1);
       }
 
       // A drive letter in the command, such as "C:APP", means it is used as written; the check
       // file is still resolved on a fixed drive.
-      if (recCmdLine[1] == ':') {
+      if (recCmdLine.Length > 1 && recCmdLine[1] == ':') {
         cmdLine = recCmdLine;
         FindSysinfoApp(ref recChkName);
       }

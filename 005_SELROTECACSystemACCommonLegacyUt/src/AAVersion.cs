@@ -156,6 +156,9 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
       set {
         string str = "";
         if ((value != null) && value.Length > 0) {
+          if (GetSubString(value, 0, 1) != NUMBER) {
+            value = NUMBER + value;
+          }
           string fisrst = GetSubString(value, 1, 1);
           // The second character decides the century: "第98.10版" becomes 199810 and "第05.04版"
           // becomes 200504.
@@ -167,8 +170,8 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil {
             //＊＊＊零年代
             str = "20";
           }
-          // Characters 1-2 and 4-5 are taken, so a string without the leading "第" shifts by one
-          // and parses wrongly.
+          // Characters 1-2 and 4-5 are taken, after the leading "第" has been added when it was
+          // omitted.
           str = str + GetSubString(value, 1, 2) + GetSubString(value, 4, 2);
 
           //＊＊＊＊後ろにリリースＮｏが付いている場合はこれも付ける

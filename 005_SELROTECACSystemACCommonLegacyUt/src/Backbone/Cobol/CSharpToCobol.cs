@@ -214,12 +214,16 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
 
             int srcIndex = decPoint - 1;
             // The integer digits are right-aligned so that they end just before the fraction. The
-            // first digit that finds no place left throws, so high digits are never dropped
+            // first nonzero digit that finds no place left throws, so high digits are never dropped
             // silently.
             int dstIndex = intFigure - 1;
             // 整数部データのコピー
             while (srcIndex >=0 ) {
                 if (dstIndex < 0) {
+                    if (workBytes[srcIndex] == (byte)'0') {
+                        srcIndex--;
+                        continue;
+                    }
                     throw new OverflowException("COBOL側の桁数が足りません");
                 }
                 result[dstIndex--] = (byte)((workBytes[srcIndex--] & 0x0F) | 0x30);
@@ -291,6 +295,10 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
             // 整数部データのコピー
             while (srcIndex >=0 ) {
                 if (dstIndex < 0) {
+                    if (workBytes[srcIndex] == (byte)'0') {
+                        srcIndex--;
+                        continue;
+                    }
                     throw new OverflowException("COBOL側の桁数が足りません");
                 }
                 result[dstIndex--] = (byte)((workBytes[srcIndex--] & 0x0F) | 0x30);
@@ -815,10 +823,10 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
                 throw new ArgumentOutOfRangeException("num", num, "マイナス値が渡されました");
             }
 
-            // This uses the signed byte count of the total digits, while the conversion below is
-            // unsigned.
+            // This uses the unsigned byte count of the total digits, matching the conversion
+            // below.
             int dataLength
-                = CobolUtility.GetLengthComp(intFigure + decFigure, true);
+                = CobolUtility.GetLengthComp(intFigure + decFigure, false);
 
             // 10進数のままバイナリへ変換
             decimal workNum = num;

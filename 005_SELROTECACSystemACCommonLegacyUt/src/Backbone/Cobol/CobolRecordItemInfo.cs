@@ -139,8 +139,8 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol {
         case CobolDataType.ULittleEndianBinary: len = CobolUtility.GetLengthComp(IntFigure + DecFigure, false); break;
         case CobolDataType.Byte:
         case CobolDataType.Char: len = 1; break;
-        // Bits are counted in whole bytes, so 12 bits gives 1 byte.
-        case CobolDataType.Bit: len = IntFigure / 8; break;
+        // Bits are counted in whole bytes, rounded up, so 12 bits gives 2 bytes.
+        case CobolDataType.Bit: len = (IntFigure + 7) / 8; break;
         case CobolDataType.Filler: len = (int)_figure; break;
         case CobolDataType.Occurs:
           len = 0;

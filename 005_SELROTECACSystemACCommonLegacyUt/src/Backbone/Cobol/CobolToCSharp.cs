@@ -189,7 +189,7 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
         {
             // ConvertFromZone also calls GetSign on the last integer byte, so that byte's zone
             // must be a valid sign zone even when fraction digits follow it.
-            Int64 tmpInt = ConvertFromZone(data, index, intFigure);
+            Int64 tmpInt = (0 < intFigure) ? ConvertFromZone(data, index, intFigure) : 0;
 
             // The fraction bytes start right after the integer bytes.
             decimal tmpDecimal = ConvertFromZoneDec(data, index + intFigure, decFigure);
@@ -366,6 +366,10 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
         {
             int length = (integerLength + decFigure + 2) / 2; // +2 符号
             byte[] zones = CobolUtility.PackToZone(data, index, length);
+
+            // パックで切り捨て分の０っ省略分を埋め合わせる
+            if (0 == (integerLength + decFigure) % 2)
+                integerLength++;
 
             return ZoneToDouble(zones, 0, integerLength, decFigure);
         }

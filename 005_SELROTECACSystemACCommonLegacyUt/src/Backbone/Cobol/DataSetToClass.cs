@@ -656,34 +656,8 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
                     // 要素の数だけ再帰処理
                     for ( int j = 0; j < array.Length; j++ )
                     {
-                        // 同じ型情報の繰り返しの可能性が高い
-
-                        //FieldInfo情報を取得(配列ならば中を霧)
-                        FieldInfo[] childFields = array.GetValue( j ).GetType().GetFields(
-                                                    BindingFlags.Public |
-                                                    BindingFlags.NonPublic |
-                                                    BindingFlags.Instance ); // Instance 必須
-
-                        // 先頭のFielsから処理を行う
-                        foreach ( FieldInfo childField in childFields )
-                        {
-                            field = childField;
-                            // 配列かどうかの判定処理
-                            if ( field.FieldType.IsArray == false )
-                            {
-                                // 代入
-                                this._fieldList.Add( field );
-                                this._setValueList.Add( array.GetValue( j ) );
-                                break;
-                            }
-                            // 再帰処理
-                            field = this.FindFieldOrder( array.GetValue( j ), array.GetValue( j ).GetType() );
-                            if ( field != null )
-                            {
-                                break;
-                            }
-
-                        }
+                        // 要素内の全Fieldを先頭から順に格納する(配列・クラスは再帰)
+                        field = this.FindFieldOrder( array.GetValue( j ), array.GetValue( j ).GetType() );
                     }
 
                 }
@@ -693,14 +667,6 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
                     // クラス内のクラスだった場合
                     object classObject = fields[ i ].GetValue( csharp );
                     field = this.FindFieldOrder( classObject, classObject.GetType() );
-                    if ( field != null )
-                    {
-                        break;
-                    }
-                    else
-                    {
-                        continue;
-                    }
 
                 }
                 else
@@ -762,6 +728,13 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil.Backbone.Cobol
             // 各要素へ繰り返し処理を行う
             for ( int i = 0; i < array.Length; i++ )
             {
+                // String型の場合は空文字を設定する
+                if ( baseTypeFullName.Equals( StringNameSpace ) )
+                {
+                    array.SetValue( string.Empty, i );
+                    continue;
+                }
+
                 ObjectHandle objectHandle = Activator.CreateInstance( type.Assembly.FullName,
                                                                       baseTypeFullName );
 

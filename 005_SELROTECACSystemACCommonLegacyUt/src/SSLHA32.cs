@@ -15,7 +15,7 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil
   /// </summary>
   public class SSLHA32
   {
-    // 共通アプリケーションデータ配下の作業フォルダ
+    // ローカルアプリケーションデータ配下の作業フォルダ(ユーザごと)
     private static readonly string S_LHAPath = "TKCDOTNET\\ACCommon\\LHA23180";
 
     // ヘルパアプリケーション
@@ -182,7 +182,7 @@ namespace SELROTEC.ACSystem.ACCommon.LegacyUtil
     private static string GetTempPath()
     {
       // パス存在チェック
-      string tempPath = Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData )
+      string tempPath = Environment.GetFolderPath( Environment.SpecialFolder.LocalApplicationData )
                         + Path.DirectorySeparatorChar + S_LHAPath;
 
       // TKCDOTNET\ACCommonフォルダを作る

@@ -196,7 +196,9 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
         private void OnTargetFormClosed(object sender, FormClosedEventArgs e)
         {
             //----接続対象の変数を初期化。
-            _targetForm = null;
+            if(!((Form)sender).Modal) {
+                _targetForm = null;
+            }
         }
         #endregion
         #region OnTargetFormDisposed
@@ -329,8 +331,8 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
             // Removing before adding keeps exactly one subscription to FormClosing.
             _targetForm.FormClosing += new FormClosingEventHandler(OnTargetFormClosing);
             _targetForm.FormClosed -= new FormClosedEventHandler(OnTargetFormClosed);
-            // After the form closes, the field is cleared without unhooking anything, because the
-            // form is gone.
+            // After a modeless form closes, the field is cleared without unhooking anything, because
+            // the form is gone.
             _targetForm.FormClosed += new FormClosedEventHandler(OnTargetFormClosed);
             //----破棄されたときに実行する設定
             _targetForm.Disposed -= new EventHandler(OnTargetFormDisposed);

@@ -364,7 +364,10 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
                         _selectedIndex, newIndex);
 
                 // 直前に選択されたアイコンを選択解除する
-                (this.Controls[_selectedIndex] as ACIconMenuInfoViewUserControl).IsSelected = false;
+                if (_selectedIndex >= 0 && _selectedIndex < this.Controls.Count)
+                {
+                    (this.Controls[_selectedIndex] as ACIconMenuInfoViewUserControl).IsSelected = false;
+                }
 
                 // 選択
                 currentSelectedItem.IsSelected = true;
@@ -399,7 +402,10 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
         {
             // On entering the panel, focus goes to the selected icon; this uses _selectedIndex as
             // a child index as well.
-            this.Controls[_selectedIndex].Focus();
+            if (_selectedIndex >= 0 && _selectedIndex < this.Controls.Count)
+            {
+                this.Controls[_selectedIndex].Focus();
+            }
         }
 
         public override void Refresh()

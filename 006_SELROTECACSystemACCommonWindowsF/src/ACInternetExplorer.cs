@@ -435,23 +435,27 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
         /// <returns>Internet Explorerが指定したURLへ移動がうまく行った場合は <c>true</c> 。それ以外の場合は <c>false</c> 。</returns>
         private bool Navigate(Uri url)
         {
+            var ie = _ie;
+            if (ie == null)
+                return false;
+
             object noValue = Type.Missing;
             object u = url.ToString();
             // Type.Missing fills the optional flags, target frame, post data and headers
             // arguments, so only the URL is passed.
-            int ret = ((IWebBrowser2) _ie).Navigate2(ref u, ref noValue, ref noValue, ref noValue, ref noValue);
+            int ret = ((IWebBrowser2) ie).Navigate2(ref u, ref noValue, ref noValue, ref noValue, ref noValue);
             if (UnsafeNativeMethods.FAILED(ret))
                 return false;
 
             IntPtr p;
-            ret = _ie.get_HWND(out p);
+            ret = ie.get_HWND(out p);
             // A failure to get the window handle still counts as a successful navigation; the only
             // thing skipped is bringing the window to the front.
             if (UnsafeNativeMethods.FAILED(ret))
                 return true;
 
-            // HandleRef keeps _ie reachable until the native call returns.
-            var handle = new HandleRef(_ie, p);
+            // HandleRef keeps the browser instance reachable until the native call returns.
+            var handle = new HandleRef(ie, p);
             UnsafeNativeMethods.SetForegroundWindow(handle);
 
             return true;

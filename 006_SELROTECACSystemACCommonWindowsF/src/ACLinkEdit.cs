@@ -589,6 +589,9 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 						returned = UnsafeNativeMethods.ImmGetConversionStatus(focusedImeContext, out conversion, out sentence);
 						if (!returned)
 						{
+							textBoxToSet.SelectionLength = 0;
+							textBoxToSet.SelectionStart = caretIndex;
+							textBoxToSet.Focus();
 							return;
 						}
 

@@ -545,7 +545,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 			{
 				return icon;
 			}
-			return defaultIcon;
+			return defaultIcon != null ? (Icon)defaultIcon.Clone() : null;
 		}
 		#endregion
 

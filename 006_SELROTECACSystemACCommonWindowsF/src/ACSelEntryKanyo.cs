@@ -307,8 +307,13 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
                 if (!File.Exists(client3Name))
                 {
                     // A missing CLIENT3.INF returns through finally, which raises an event with no
-                    // client and no error, even for NewAndOld; the old layout is not tried on this
-                    // path.
+                    // client and no error; for NewAndOld the old layout is tried instead and raises
+                    // its own event.
+                    if (isContinue)
+                    {
+                        isContinueOld = true;
+                        this.SelEntryKanyoOld(client3Name, client2Name, infDir, checkFile, isFloppy);
+                    }
                     return;
                 }
 

@@ -55,6 +55,10 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms {
                 _writer.Write(_separateChar);
             }
 
+            if (item == null) {
+                item = string.Empty;
+            }
+
             // An item is quoted when it contains a comma, tab, quote, CR or LF, even under tab
             // separation. Forced quoting quotes every item.
             if (item.IndexOf(COMMA) != -1 ||

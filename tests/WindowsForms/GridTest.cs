@@ -113,6 +113,49 @@ namespace SELROTEC.Tests.WindowsForms
         }
 
         [Fact]
+        public void DataGrid_InitializedInDesignerOrder_BindsTheMemberAndSwapsAnItemsEditor()
+        {
+            DataSet dataSet = new DataSet();
+            dataSet.Tables.Add("First").Columns.Add("A");
+            DataTable second = dataSet.Tables.Add("Second");
+            second.Columns.Add("B");
+            second.Columns.Add("C");
+            second.Rows.Add("x", "y");
+
+            SSDrawDataGrid grid = new SSDrawDataGrid { Size = new Size(300, 200) };
+            grid.BeginInit();
+            grid.DataMember = "Second";
+            grid.DataSource = dataSet;
+            using (Form f = Host.Show(grid))
+            {
+                grid.EndInit();
+                Host.Pump();
+                Assert.Equal("Second", grid.DataMember);
+                Assert.Equal("B", grid.GridItems[0].MappingName);
+
+                int controls = grid.Controls.Count;
+                grid.GridItems[0].ItemType = SSDrawDataGridItemType.TextBox;
+                grid.GridItems[0].ItemType = SSDrawDataGridItemType.KanaTextBox;
+                Assert.Equal(controls + 1, grid.Controls.Count);
+            }
+        }
+
+        [Fact]
+        public void GridLinePen_KeepsACustomColorThroughItsTextAndNoneDrawsNothing()
+        {
+            SSPen pen = new SSPen { Color = Color.FromArgb(10, 20, 30) };
+            SSPen back = (SSPen)System.ComponentModel.TypeDescriptor.GetConverter(typeof(SSPen)).ConvertFromString(pen.ToString());
+            Assert.Equal(pen.Color.ToArgb(), back.Color.ToArgb());
+
+            back.Style = SSPenStyle.None;
+            back.Brush.Style = SSBrushStyle.GradientVertical;
+            using (Pen drawn = back.GetPen(new Rectangle(0, 0, 10, 10)))
+            {
+                Assert.Equal(0, drawn.Color.A);
+            }
+        }
+
+        [Fact]
         public void DataGrid_HeaderDraggedWithTheMouseOntoAnotherMovesItsColumn()
         {
             DataTable table = new DataTable();

@@ -357,7 +357,7 @@ namespace SELROTEC.ACLibrary.Util
                 }
                 if (s.StartsWith("元"))
                 {
-                    s = "1" + s.Substring(1);
+                    s = "01" + s.Substring(1);
                 }
                 int[] ymd = SplitNumbers(s, 6);
                 date = new SSDate(string.Format("{0}{1:00}{2:00}{3:00}", era.StrID, ymd[0], ymd[1], ymd[2]), mode);

@@ -27,6 +27,13 @@ namespace SELROTEC.Tests.WindowsForms
 
                 date.DayTextBox.SetValue(30);
                 Assert.Equal(SSInputDateError.DD, date.GetStatus());
+
+                date.Mode = SSInputDateMode.MMDD;
+                date.MonthTextBox.SetValue(4);
+                date.DayTextBox.SetValue(30);
+                Assert.True(date.IsValid());
+                date.DayTextBox.SetValue(31);
+                Assert.Equal(SSInputDateError.DD, date.GetStatus());
             }
         }
 
@@ -45,6 +52,9 @@ namespace SELROTEC.Tests.WindowsForms
                 box.WarekiFormatGan = true;
                 box.SeirekiInt = 20190501;
                 Assert.Equal("令元年05月01日", box.Text);
+                box.WarekiFormatType = 11;
+                box.ExecEdit();
+                Assert.Equal(20190501, box.SeirekiInt);
 
                 box.EditMode = SSInputDateTextBoxEditMode.Seireki;
                 box.Text = "20240229";

@@ -52,6 +52,7 @@ namespace SELROTEC.Tests.LegacyUtil
             Assert.Equal(4, new CobolRecordItemInfo(CobolDataType.Binary, 9, typeof(int), "b").ByteLength);
             Assert.Equal(3, new CobolRecordItemInfo(CobolDataType.UBinary, 7, typeof(uint), "u").ByteLength);
             Assert.Equal(2, new CobolRecordItemInfo(CobolDataType.Bit, 16, typeof(object), "bit").ByteLength);
+            Assert.Equal(2, new CobolRecordItemInfo(CobolDataType.Bit, 12, typeof(object), "bit").ByteLength);
             CobolRecordItemInfo occurs = new CobolRecordItemInfo(CobolDataType.Occurs, 5, typeof(object), "o");
             occurs.OccursChilds.Add(new CobolRecordItemInfo(CobolDataType.AsciiChar, 3, typeof(string), "c"));
             occurs.OccursChilds.Add(new CobolRecordItemInfo(CobolDataType.Pack, 6, typeof(int), "n"));
@@ -65,6 +66,8 @@ namespace SELROTEC.Tests.LegacyUtil
             Assert.Equal(new byte[] { 0x30, 0x31, 0x32, 0x33 }, CSharpToCobol.Int32ToZone(123, 4));
             Assert.Equal(-123, CobolToCSharp.ZoneToInt32(new byte[] { 0x30, 0x30, 0x31, 0x32, 0x73 }, 0, 5));
             Assert.Equal(-12.5m, CobolToCSharp.ZoneToDecimal(CSharpToCobol.DecimalToZone(-12.5m, 3, 1), 0, 3, 1));
+            Assert.Equal(0.5m, CobolToCSharp.ZoneToDecimal(CSharpToCobol.DecimalToZone(0.5m, 0, 2), 0, 0, 2));
+            Assert.Equal(new byte[] { 0x35, 0x30 }, CSharpToCobol.DecimalToUZone(0.5m, 0, 2));
             Assert.Throws<OverflowException>(() => CSharpToCobol.Int32ToZone(12345, 4));
             Assert.Throws<CobolDataException>(() => CobolToCSharp.ZoneToInt32(new byte[] { 0x30, 0x3A }, 0, 2));
         }
@@ -76,6 +79,7 @@ namespace SELROTEC.Tests.LegacyUtil
             Assert.Equal(new byte[] { 0x00, 0x01, 0x23, 0x4C }, CSharpToCobol.Int32ToPack(1234, 6));
             Assert.Equal(new byte[] { 0x12, 0x3F }, CSharpToCobol.Int32ToUPack(123, 3));
             Assert.Equal(-123, CobolToCSharp.PackToInt32(new byte[] { 0x00, 0x12, 0x3D }, 0, 5));
+            Assert.Equal(123.4, CobolToCSharp.PackToDouble(CSharpToCobol.DecimalToPack(123.4m, 3, 1), 0, 3, 1));
             Assert.Throws<CobolDataException>(() => CobolToCSharp.PackToInt32(new byte[] { 0x12, 0x3A }, 0, 3));
         }
 
@@ -89,6 +93,7 @@ namespace SELROTEC.Tests.LegacyUtil
             Assert.Equal(-2, CobolToCSharp.CompToInt32(new byte[] { 0xFF, 0xFE }, 0, 4));
             Assert.Equal((short)-2, CobolToCSharp.Comp5ToInt16(new byte[] { 0xFE, 0xFF }, 0, 4));
             Assert.Equal((short)300, CobolToCSharp.CompToInt16(new byte[] { 0x01, 0x2C }, 0, 4));
+            Assert.Equal(12345.67m, CobolToCSharp.UCompToDecimal(CSharpToCobol.DecimalToUComp(12345.67m, 5, 2), 0, 5, 2));
             Assert.Throws<ArgumentException>(() => CSharpToCobol.Int32ToComp(1, 10));
         }
 
@@ -112,6 +117,22 @@ namespace SELROTEC.Tests.LegacyUtil
             public Inner Sub;
 
             public decimal Amount { get { return _amount; } }
+        }
+
+        public class Item
+        {
+            public string A;
+            public decimal B;
+            public Inner[] Parts = new Inner[1];
+        }
+
+        public class Record
+        {
+            public string CODE;
+            public Item[] Items = new Item[2];
+            public Inner Sub;
+            public string TAIL;
+            public string[] Notes = new string[1];
         }
 
         [Fact]
@@ -151,6 +172,16 @@ namespace SELROTEC.Tests.LegacyUtil
             Assert.Equal("B02", row.CODE);
             Assert.Equal(3m, row.Amount);
             Assert.Equal("中", row.Sub.NAME);
+
+            DataTable records = new DataTable("R");
+            for (int i = 0; i < 9; i++) records.Columns.Add("C" + i, typeof(object));
+            records.Rows.Add("K", "a1", 1m, "p1", "a2", 2m, "p2", "名", "末");
+            Record record = new DataSetToClass<Record>().ToCSharpOrder(records.Rows[0]);
+            Assert.Equal("K", record.CODE);
+            Assert.Equal(new object[] { "a1", 1m, "p1", "a2", 2m, "p2" }, new object[] { record.Items[0].A, record.Items[0].B, record.Items[0].Parts[0].NAME, record.Items[1].A, record.Items[1].B, record.Items[1].Parts[0].NAME });
+            Assert.Equal("名", record.Sub.NAME);
+            Assert.Equal("末", record.TAIL);
+            Assert.Equal("", record.Notes[0]);
         }
 
         private static void Put(byte[] target, int at, byte[] source)

@@ -97,6 +97,8 @@ namespace SELROTEC.Tests.LegacyUtil
             AAAppInfo info = Info("");
             Assert.Equal("2016年03月版A", info.Version.VersionString);
             Assert.True(info.IsInstalled);
+            Assert.Equal("2016年03月版A", new AAAppInfo().Version.VersionString);
+            Assert.Equal("", new AAAppInfo().CmdLine);
         }
     }
 }

@@ -40,6 +40,9 @@ namespace SELROTEC.Tests.LegacyUtil
         {
             Assert.Equal(2005, AAVersion.CreateFromVersionString("第05.04版").VersionYYYY);
             Assert.Equal(1989, AAVersion.CreateFromVersionString("第89.04版").VersionYYYY);
+            AAVersion withoutMark = new AAVersion("");
+            withoutMark.DosVersionString = "05.04版";
+            Assert.Equal("2005年04月版", withoutMark.VersionString);
         }
 
         [Fact]

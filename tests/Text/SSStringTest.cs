@@ -13,6 +13,13 @@ namespace SELROTEC.Tests.Text
         }
 
         [Fact]
+        public void ConvSannumToKannum_PlacesUnitsOnlyAfterNonZeroGroups()
+        {
+            Assert.Equal("一億", SSStringConverter.ConvSannumToKannum("100000000", 1));
+            Assert.Equal("一億二万", SSStringConverter.ConvSannumToKannum("100020000", 1));
+        }
+
+        [Fact]
         public void SubString_CountsWideCharactersAsTwo()
         {
             Assert.Equal(6, SSStringUtils.GetStringBytes("aあbい"));

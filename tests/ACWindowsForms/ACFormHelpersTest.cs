@@ -32,6 +32,20 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void DisableCloseButton_StaysOnAModalFormThatClosedAndCanBeShownAgain()
+        {
+            using (Form form = new Form())
+            using (var extender = new ACDisableCloseButtonExtender())
+            {
+                extender.TargetForm = form;
+                extender.TargetFormClosing += (s, e) => e.Cancel = false;
+                ModalDriver.Run(() => form.ShowDialog(), "Form", f => f.Close());
+                Assert.Same(form, extender.TargetForm);
+                form.Width += 10;
+            }
+        }
+
+        [Fact]
         public void DisableCloseButton_DetachedFormClosesNormally()
         {
             using (Form form = new Form())

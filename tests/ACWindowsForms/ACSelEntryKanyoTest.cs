@@ -49,13 +49,13 @@ namespace SELROTEC.Tests.ACWindowsForms
             "[CLIENT_002]\r\nKANYOCODE=002\r\nKANYONAME=二番工業\r\nPRODUCTS=ZAIMU,KYUYO\r\n" +
             "[CLIENT_003]\r\nKANYOCODE=003\r\nKANYONAME=三番物産\r\nPRODUCTS=ZAIMU\r\n";
 
-        private static CompleteSelEntryKanyoEventArgs Run(Control parent, ACClientInfType type, string[] products, string ordinstDir)
+        private static CompleteSelEntryKanyoEventArgs Run(Control parent, ACClientInfType type, string[] products, string ordinstDir, string checkFile = null)
         {
             CompleteSelEntryKanyoEventArgs done = null;
             using (var sel = new ACSelEntryKanyo())
             {
                 sel.CompleteSelEntryKanyo += (s, e) => done = e;
-                sel.Execute(parent, type, products, "", Path.Combine(Path.GetTempPath(), "no-check-file"), ordinstDir);
+                sel.Execute(parent, type, products, "", checkFile ?? Path.Combine(Path.GetTempPath(), "no-check-file"), ordinstDir);
                 for (int i = 0; i < 400 && done == null; i++)
                 {
                     Application.DoEvents();
@@ -120,6 +120,18 @@ namespace SELROTEC.Tests.ACWindowsForms
                 done = Run(parent, ACClientInfType.New, new[] { "KYUYO" }, "");
                 Assert.Null(done.ClientInf);
                 Assert.Null(done.Error);
+            }
+        }
+
+        [Fact]
+        public void NewAndOld_WithOnlyTheOldFile_TakesItsClient()
+        {
+            File.WriteAllText(Path.Combine(_data, "CLIENT2.INF"), "[CLIENT]\r\nKANYOCODE=007\r\nKANYONAME=旧式商店\r\n", Sjis);
+            string checkFile = Path.Combine(_root, "check");
+            File.WriteAllText(checkFile, "");
+            using (Form parent = new Form())
+            {
+                Assert.Equal("旧式商店", Run(parent, ACClientInfType.NewAndOld, new[] { "ZAIMU" }, "", checkFile).ClientInf.KanyoName);
             }
         }
 

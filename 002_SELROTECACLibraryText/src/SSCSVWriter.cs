@@ -37,6 +37,11 @@ namespace SELROTEC.ACLibrary.Text
                 _Writer.Write(_SeparateChar);
             }
 
+            if (item == null)
+            {
+                item = string.Empty;
+            }
+
             if (item.IndexOf(COMMA) != -1 ||
                 item.IndexOf(TAB) != -1 ||
                 item.IndexOf(QUOTE) != -1 ||

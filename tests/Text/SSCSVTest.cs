@@ -26,6 +26,7 @@ namespace SELROTEC.Tests.Text
             Assert.Equal("a,\"b,c\",\"q\"\"q\",\"l\nf\",\"t\tt\"", csv);
             Assert.Equal(src, SSCSV.Split(SSCSVSeparateChar.Comma, csv));
             Assert.Equal(src, SSCSV.Split(SSCSVSeparateChar.Tab, SSCSV.Join(SSCSVSeparateChar.Tab, src)));
+            Assert.Equal("a,,b", SSCSV.Join(SSCSVSeparateChar.Comma, new[] { "a", null, "b" }));
         }
     }
 }

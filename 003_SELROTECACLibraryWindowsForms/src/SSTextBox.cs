@@ -347,7 +347,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 				float zoomDefaultFontSize = this.ZoomDefaultFontSizeInPoint;
 				float zoomParentFontSize = this.ZoomParentDefaultFontSizeInPoint;
 
-				if (zoomParentFontSize != 0)
+				if (zoomParentFontSize != 0 && this.Parent != null)
 				{
 					if (this.ZoomMaxDispLimit != 0 && this.ZoomSmallSizeInPoint != 0)
 					{

@@ -260,7 +260,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
 			newValue.IsShowRemote = (bool)propertyValues["IsShowRemote"];
 
 			// Values saved before Floppy existed have no such key, so Floppy defaults to true.
-			if (propertyValues.Contains("IsShowFloppy")) // #198
+			if (propertyValues.Contains("IsShowFloppy"))
 			{
 				newValue.IsShowFloppy = (bool)propertyValues["IsShowFloppy"];
 			}

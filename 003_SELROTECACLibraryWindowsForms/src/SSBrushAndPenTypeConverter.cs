@@ -53,7 +53,7 @@ namespace SELROTEC.ACLibrary.Windows.Forms
                     // Text form is four comma-separated fields: solid, start and end color names,
                     // then the style name, e.g. "Red,White,Blue,Gradient". ConvertFrom below
                     // depends on this exact field order, so both must change together.
-                    return brush.SolidColor.Name + "," + brush.StartColor.Name + "," + brush.EndColor.Name + "," + ((object)brush.Style).ToString();
+                    return brush.SolidColor.Name + "," + brush.StartColor.Name + "," + brush.EndColor.Name + "," + brush.Style.ToString();
                 }
                 if (destinationType == typeof(InstanceDescriptor))
                 {

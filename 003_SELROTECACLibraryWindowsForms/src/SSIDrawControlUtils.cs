@@ -146,16 +146,20 @@ namespace SELROTEC.ACLibrary.Windows.Forms
         /// <param name="e">PaintEventArgs</param>
         private static void DoPaintBackGround(Control sender, PaintEventArgs e)
         {
-            // 背景を描画
-            ((SSIDrawControl)sender).PerformPaintBackGround(e);
-
             // 背景色で塗りつぶす
             using (SolidBrush sb = new SolidBrush(sender.BackColor))
             {
-                // The fill runs after PerformPaintBackGround and covers it with the opaque
-                // BackColor; callers reach this only when alpha is 255.
+                // The fill runs first, so PerformPaintBackGround draws its image or gradient over
+                // it; callers reach this only when alpha is 255.
                 e.Graphics.FillRectangle(sb, sender.Bounds);
             }
+
+            // 背景を描画
+            // The background is drawn at the control's own top left, as OnPaintBackground draws
+            // its ClientRectangle, and the Graphics is moved back afterwards.
+            e.Graphics.TranslateTransform(sender.Left, sender.Top);
+            ((SSIDrawControl)sender).PerformPaintBackGround(e);
+            e.Graphics.TranslateTransform(-sender.Left, -sender.Top);
         }
     }
 }

@@ -78,6 +78,26 @@ namespace SELROTEC.Tests.WindowsForms
         }
 
         [Fact]
+        public void DrawControl_PaintsTheBackgroundImageOverTheBackColor()
+        {
+            using (Bitmap red = new Bitmap(4, 4))
+            {
+                using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+                SSShapePanel panel = new SSShapePanel { Size = new Size(60, 40), Shape = SSShapeType.HLine, BackColor = Color.White, BackgroundImage = red, Left = 20 };
+                using (Form f = Host.Show(panel))
+                using (Bitmap bmp = new Bitmap(60, 40))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    {
+                        panel.DrawControl(g, new Rectangle(0, 0, 60, 40), true);
+                    }
+                    Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(5, 5).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(50, 35).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void ShapeConverters_RoundTripThroughText()
         {
             SSShapeDrawMargin margin = new SSShapeDrawMargin(1, 2, 3, 4);

@@ -187,6 +187,9 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
         //ダイアログはこっちで用意する
         private ACSelrotecNetForm _selrotecNetForm = new ACSelrotecNetForm();
 
+        //レジストリから設定した接続先IPアドレス
+        private string _registryIPAddress;
+
 
         /// <summary>
         /// These values match the DefaultValue attributes so the designer does not serialize them;
@@ -288,6 +291,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 
             //レジストリから取得したIPAddressから最後の数字を変更する
             IPAddress = SelectIPAddress(ip_address, pm);            
+            _registryIPAddress = IPAddress;
         }
 
         /// <summary>
@@ -377,9 +381,12 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
                 }
             }
 
-            // Always overwrites IPAddress from the registry, so a value assigned to the property
-            // beforehand is replaced.
-            GetIPAddress();
+            // An address assigned to the property beforehand is used as it is; an empty one, or
+            // the one read last time, is read from the registry again.
+            if (string.IsNullOrEmpty(this.IPAddress) || this.IPAddress == _registryIPAddress)
+            {
+                GetIPAddress();
+            }
 
             Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
@@ -516,11 +523,12 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 
             //entry.wtcpGetWindowHandle() 中止ボタンチェック
             IntPtr hwnd = IntPtr.Zero;
-            // Any non-Ok result here, including EDialExit, becomes Error, so GetSocketConnection
-            // throws instead of returning false.
-            if (GetWindowHandle(out hwnd, processId) != ACSelrotecNetStatus.Ok)
+            // A non-Ok result is passed on, so a dialer closed before it publishes its window
+            // (EDialExit) makes GetSocketConnection return false.
+            ACSelrotecNetStatus handleStatus = GetWindowHandle(out hwnd, processId);
+            if (handleStatus != ACSelrotecNetStatus.Ok)
             {
-                return ACSelrotecNetStatus.Error;
+                return handleStatus;
             }
 
             //wtcpWaitConnect() 接続完了チェック

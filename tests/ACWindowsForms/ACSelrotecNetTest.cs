@@ -94,6 +94,28 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void RouterConnection_ToAnAddressSetByTheCaller_LeavesTheRegistryAddressAside()
+        {
+            SSIniFile.WriteValue("TYPE", "LAN", "1", _commTypeIni);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                SetCenter("127.0.0.2", "1");
+                using (var net = new ACSelrotecNet { CenterCode = 987, IPAddress = "127.0.0.1", PortNo = ((IPEndPoint)listener.LocalEndpoint).Port })
+                {
+                    Assert.True(net.GetSocketConnection());
+                    Assert.Equal("127.0.0.1", net.IPAddress);
+                    net.Socket.Close();
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void RouterConnection_NoListener_ReturnsFalse_PmSpreadsOverTheNextHosts()
         {
             SSIniFile.WriteValue("TYPE", "LAN", "1", _commTypeIni);

@@ -212,10 +212,14 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms {
                 return _items.ToArray();
             }
             // This setter does not touch ButtonCount or the buttons. RealignButtons indexes _items
-            // up to ButtonCount, so the item count must not drop below ButtonCount.
+            // up to ButtonCount, so a shorter array is filled up with empty items, as ButtonCount
+            // does.
             set {
                 _items.Clear();
                 _items.AddRange(value);
+                while (_items.Count < ButtonCount) {
+                    _items.Add(new ACIconMenuInfo());
+                }
                 RealignButtons();
             }
         }

@@ -55,7 +55,7 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
             {
                 _items.Clear();
                 // Every icon control is torn down and rebuilt, so replacing the list resets the
-                // icons but leaves SelectedIndex untouched.
+                // icons; a SelectedIndex past the new list goes back to the first icon.
                 _items.AddRange(value);
 
                 // 以前に設定されたアイコンメニュー表示用ユーザーコントロールを削除する
@@ -113,6 +113,12 @@ namespace SELROTEC.ACSystem.ACCommon.Windows.Forms
 
                 // アイコンの位置を再計算する
                 RealignIcons();
+
+                // 選択項目番号が項目数を超える場合は先頭に戻す
+                if (_selectedIndex >= _items.Count)
+                {
+                    SelectedIndex = 0;
+                }
             }
         }
 

@@ -56,6 +56,38 @@ namespace SELROTEC.Tests.ACWindowsForms
         }
 
         [Fact]
+        public void FewerItemsThanButtons_LeaveTheOtherButtonsEmpty()
+        {
+            using (Form form = new Form())
+            {
+                var menu = new ACIconMenu { ButtonCount = 2 };
+                form.Controls.Add(menu);
+                form.Show();
+                menu.Items = new[] { new ACIconMenuInfo { FilePath = _program, Title = "起動" } };
+                Assert.Equal(2, menu.Items.Length);
+                Assert.Null(menu[1].FilePath);
+                Assert.NotNull(Button(menu, 0).Image);
+            }
+        }
+
+        [Fact]
+        public void EditDialog_WithTheFocusedIconPastItsItems_OpensOnTheFirstIcon()
+        {
+            using (var dialog = new ACIconMenuEditDialog())
+            {
+                dialog.DefaultFocusedIcon = 2;
+                dialog.Items = new[] { new ACIconMenuInfo { FilePath = _program, Title = "起動" } };
+                string shown = null;
+                ModalDriver.Run(() => dialog.ShowDialog(), "ACIconMenuEditDialog", dlg =>
+                {
+                    shown = dlg.Controls.Find("filepathTextBox", true).Single().Text;
+                    dlg.Close();
+                });
+                Assert.Equal(_program, shown);
+            }
+        }
+
+        [Fact]
         public void AFolderItem_ShowsAnIcon()
         {
             using (Form form = new Form())
